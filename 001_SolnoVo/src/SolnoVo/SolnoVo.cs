@@ -1,0 +1,415 @@
+namespace SolnoVo {
+    using System;
+    using System.Data;
+    using System.Web;
+    using System.Xml;
+    using SolnoVo.DbSchema;
+    
+    
+    public partial class ProjectStore {
+        
+        public Database PopulateDatabase(Database database, string connectionString, ӡ progress) {
+            ConnectionStringBuilder builder = new ConnectionStringBuilder(connectionString);
+            DataAccess dataAccess = new DataAccess(builder);
+            database.Tables = this.LoadTables(dataAccess);
+            database.Views = this.LoadViews(dataAccess);
+            return database;
+        }
+        
+        private DbTables LoadTables(DataAccess dataAccess) {
+            DataTable columnRows = dataAccess.QueryWithBuilder();
+            DataTable constraintRows = dataAccess.QueryJoined();
+            DataTable checkRows = dataAccess.QueryFirstTable();
+            DbTable table = null;
+            DbTables tables = new DbTables();
+            DbTableColumn column = null;
+            DbTableColumns columns = null;
+            DataRow[] tableConstraints = null;
+            string currentTable = string.Empty;
+            foreach (DataRow row in columnRows.Rows) {
+                string tableName = Convert.ToString(row[StringTable.ॵ("", 94311226)]);
+                string owner = Convert.ToString(row[StringTable.ॵ("", 1342557259)]);
+                if (currentTable != tableName) {
+                    if (columns != null) {
+                        this.ApplyConstraints(table.Columns, tableConstraints, checkRows);
+                    }
+                    table = new DbTable(tableName, owner);
+                    tables.Add(table);
+                    columns = new DbTableColumns();
+                    table.Columns = columns;
+                    currentTable = tableName;
+                    tableConstraints = constraintRows.Select(StringTable.ॵ("", 558694837) + tableName + StringTable.ॵ("", 1198325412));
+                }
+                string columnName = Convert.ToString(row[StringTable.ॵ("", 1124652926)]);
+                column = new DbTableColumn(columnName, owner);
+                column.OrdinalPosition = Convert.ToInt32(row[StringTable.ॵ("", 290512222)]);
+                column.DataType = Convert.ToString(row[StringTable.ॵ("", 102674004)]);
+                column.Length = Convert.ToInt32(row[StringTable.ॵ("", 269299936)]);
+                column.NumericPrecision = Convert.ToInt32(row[StringTable.ॵ("", 703654660)]);
+                column.NumericScale = Convert.ToInt32(row[StringTable.ॵ("", 1354108234)]);
+                column.DefaultValue = Convert.ToString(row[StringTable.ॵ("", 280841806)]);
+                column.Description = Convert.ToString(row[StringTable.ॵ("", 1606811193)]);
+                column.IsNullable = Convert.ToBoolean(row[StringTable.ॵ("", 1874286527)]);
+                column.IsComputed = Convert.ToBoolean(row[StringTable.ॵ("", 2138698919)]);
+                column.IsIdentity = Convert.ToBoolean(row[StringTable.ॵ("", 379130386)]);
+                columns.Add(column);
+            }
+            if (columns != null) {
+                this.ApplyConstraints(table.Columns, tableConstraints, checkRows);
+            }
+            return tables;
+        }
+        
+        private DbViews LoadViews(DataAccess dataAccess) {
+            DataTable rows = dataAccess.QueryAll();
+            DbView view = null;
+            DbViews views = new DbViews();
+            DbViewColumn column = null;
+            DbViewColumns columns = null;
+            string currentView = string.Empty;
+            foreach (DataRow row in rows.Rows) {
+                string viewName = Convert.ToString(row[StringTable.ॵ("", 764036546)]);
+                string owner = Convert.ToString(row[StringTable.ॵ("", 341832474)]);
+                if (currentView != viewName) {
+                    view = new DbView(viewName, owner);
+                    views.Add(view);
+                    columns = new DbViewColumns();
+                    view.Columns = columns;
+                    currentView = viewName;
+                }
+                string columnName = Convert.ToString(row[StringTable.ॵ("", 1603709807)]);
+                column = new DbViewColumn(columnName, owner);
+                column.OrdinalPosition = Convert.ToInt32(row[StringTable.ॵ("", 1344745904)]);
+                column.DataType = Convert.ToString(row[StringTable.ॵ("", 1640386157)]);
+                column.Length = Convert.ToInt32(row[StringTable.ॵ("", 1648071121)]);
+                column.NumericPrecision = Convert.ToInt32(row[StringTable.ॵ("", 1416185734)]);
+                column.NumericScale = Convert.ToInt32(row[StringTable.ॵ("", 236501871)]);
+                column.Description = string.Empty;
+                columns.Add(column);
+            }
+            return views;
+        }
+        
+        private void ApplyConstraints(DbTableColumns columns, DataRow[] constraintRows, DataTable checkRows) {
+            foreach (DataRow row in constraintRows) {
+                string columnName = Convert.ToString(row[StringTable.ॵ("", 851809461)]);
+                DbTableColumn column = columns[columnName];
+                if (column == null) {
+                    continue;
+                }
+                string constraintName = Convert.ToString(row[StringTable.ॵ("", 820709520)]);
+                string constraintType = Convert.ToString(row[StringTable.ॵ("", 34243700)]);
+                if (constraintType != null) {
+                    if (constraintType == StringTable.ॵ("", 877729950)) {
+                        column.IsPrimaryKey = true;
+                    }
+                    else if (constraintType == StringTable.ॵ("", 1093503854)) {
+                        column.IsForeignKey = true;
+                    }
+                    else if (constraintType == StringTable.ॵ("", 1346417629)) {
+                        column.IsUnique = true;
+                    }
+                    else if (constraintType == StringTable.ॵ("", 866149114)) {
+                        column.IsCheck = true;
+                    }
+                }
+                if (constraintType == StringTable.ॵ("", 321449110)) {
+                    DataRow[] clauses = checkRows.Select(StringTable.ॵ("", 1569796078) + constraintName + StringTable.ॵ("", 1220952229));
+                    column.CheckClause = Convert.ToString(clauses[0][StringTable.ॵ("", 300945417)]);
+                }
+                else {
+                    column.CheckClause = string.Empty;
+                }
+            }
+        }
+        
+        public XmlDocument CreateProjectDocument(Project project) {
+            if ((project == null)) {
+                throw new NullReferenceException();
+            }
+            ProjectSetting setting = project.Setting;
+            Database database = project.Database;
+            XmlDocument document = new XmlDocument();
+            XmlDeclaration declaration = document.CreateXmlDeclaration(StringTable.ॵ("", 1011059046), StringTable.ॵ("", 1869933092), null);
+            document.AppendChild(declaration);
+            XmlElement root = document.CreateElement(StringTable.ॵ("", 795526280));
+            XmlAttribute nameAttribute = document.CreateAttribute(StringTable.ॵ("", 1142102113));
+            nameAttribute.Value = setting.Name;
+            root.Attributes.Append(nameAttribute);
+            XmlAttribute guidAttribute = document.CreateAttribute(StringTable.ॵ("", 1440999085));
+            guidAttribute.Value = setting.Guid;
+            root.Attributes.Append(guidAttribute);
+            document.AppendChild(root);
+            if ((setting != null)) {
+                this.WriteSettings(setting, document, root);
+                System.Windows.Forms.Application.DoEvents();
+            }
+            if ((database != null)) {
+                this.WriteDatabase(database, document, root);
+                System.Windows.Forms.Application.DoEvents();
+            }
+            return document;
+        }
+        
+        private void WriteSettings(ProjectSetting setting, XmlDocument document, XmlElement parent) {
+            XmlElement element = document.CreateElement(StringTable.ॵ("", 1615622874));
+            string connectionString = ConnectionStringCipher.ॲ(setting.ConnectionString, ConnectionStringCipher.ॺ.ॻ);
+            this.WriteSetting(document, element, StringTable.ॵ("", 1428650980), connectionString);
+            this.WriteSetting(document, element, StringTable.ॵ("", 824615646), setting.SPPrefix);
+            this.WriteSetting(document, element, StringTable.ॵ("", 179892874), setting.DALVariableName);
+            this.WriteSetting(document, element, StringTable.ॵ("", 645770093), setting.BELVariableName);
+            this.WriteSetting(document, element, StringTable.ॵ("", 1908325177), setting.BLLVariableName);
+            this.WriteSetting(document, element, StringTable.ॵ("", 2076302548), setting.DALFieldName);
+            this.WriteSetting(document, element, StringTable.ॵ("", 1835471826), setting.BELFieldName);
+            this.WriteSetting(document, element, StringTable.ॵ("", 1469143124), setting.BLLFieldName);
+            this.WriteSetting(document, element, StringTable.ॵ("", 2095334473), setting.DALNamespace);
+            this.WriteSetting(document, element, StringTable.ॵ("", 304490449), setting.BELNamespace);
+            this.WriteSetting(document, element, StringTable.ॵ("", 1837753502), setting.BLLNamespace);
+            this.WriteSetting(document, element, StringTable.ॵ("", 1630186078), setting.RootNamespace);
+            this.WriteSetting(document, element, StringTable.ॵ("", 1319864534), setting.WinUINamespace);
+            this.WriteSetting(document, element, StringTable.ॵ("", 346515951), setting.WebUINamespace);
+            this.WriteSetting(document, element, StringTable.ॵ("", 919153110), setting.GenWinUI.ToString());
+            this.WriteSetting(document, element, StringTable.ॵ("", 740662079), setting.GenWebUI.ToString());
+            this.WriteSetting(document, element, StringTable.ॵ("", 303943406), setting.DALClassNameSuffix);
+            this.WriteSetting(document, element, StringTable.ॵ("", 1560265919), setting.BELClassNameSuffix);
+            this.WriteSetting(document, element, StringTable.ॵ("", 251242050), setting.BLLClassNameSuffix);
+            this.WriteSetting(document, element, StringTable.ॵ("", 265229735), setting.SelectAllSPName);
+            this.WriteSetting(document, element, StringTable.ॵ("", 1487694299), setting.SelectBySPName);
+            this.WriteSetting(document, element, StringTable.ॵ("", 1503650944), setting.DeleteSPName);
+            this.WriteSetting(document, element, StringTable.ॵ("", 242271318), setting.InsertSPName);
+            this.WriteSetting(document, element, StringTable.ॵ("", 1382700697), setting.UpdateSPName);
+            this.WriteSetting(document, element, StringTable.ॵ("", 1973744210), setting.SelectByPKsSPName);
+            this.WriteSetting(document, element, StringTable.ॵ("", 1139713653), setting.DotNetLanguage.ToString());
+            this.WriteSetting(document, element, StringTable.ॵ("", 240553280), setting.OutputPath);
+            parent.AppendChild(element);
+        }
+        
+        private void WriteSetting(XmlDocument document, XmlElement parent, string name, string value) {
+            XmlElement element = document.CreateElement(StringTable.ॵ("", 69768105));
+            XmlAttribute attribute = document.CreateAttribute(StringTable.ॵ("", 942986433));
+            attribute.Value = name;
+            element.Attributes.Append(attribute);
+            attribute = document.CreateAttribute(StringTable.ॵ("", 844859877));
+            attribute.Value = value;
+            element.Attributes.Append(attribute);
+            parent.AppendChild(element);
+        }
+        
+        private void WriteDatabase(Database database, XmlDocument document, XmlElement parent) {
+            XmlElement element = document.CreateElement(StringTable.ॵ("", 505969008));
+            XmlAttribute attribute = document.CreateAttribute(StringTable.ॵ("", 1900461147));
+            attribute.Value = database.Name;
+            element.Attributes.Append(attribute);
+            attribute = document.CreateAttribute(StringTable.ॵ("", 619383029));
+            attribute.Value = database.Owner;
+            element.Attributes.Append(attribute);
+            attribute = document.CreateAttribute(StringTable.ॵ("", 1423816933));
+            attribute.Value = database.CodeName;
+            element.Attributes.Append(attribute);
+            if ((database.Tables != null)) {
+                this.WriteTables(database.Tables, document, element);
+                System.Windows.Forms.Application.DoEvents();
+            }
+            if ((database.Views != null)) {
+                this.WriteViews(database.Views, document, element);
+                System.Windows.Forms.Application.DoEvents();
+            }
+            parent.AppendChild(element);
+        }
+        
+        private void WriteTables(DbTables tables, XmlDocument document, XmlElement parent) {
+            XmlElement tablesElement = document.CreateElement(StringTable.ॵ("", 600919379));
+            foreach (DbTable table in tables) {
+                XmlElement element = document.CreateElement(StringTable.ॵ("", 1327524760));
+                this.AddAttribute(document, element, StringTable.ॵ("", 1409974874), table.Name);
+                this.AddAttribute(document, element, StringTable.ॵ("", 405274908), table.Owner);
+                this.AddAttribute(document, element, StringTable.ॵ("", 1637645930), table.CodeName);
+                this.AddAttribute(document, element, StringTable.ॵ("", 207983137), table.IsExcluded.ToString());
+                this.AddAttribute(document, element, StringTable.ॵ("", 1082088483), table.GenerateSelectAllSP.ToString());
+                this.AddAttribute(document, element, StringTable.ॵ("", 206039368), table.GenerateSelectBySP.ToString());
+                this.AddAttribute(document, element, StringTable.ॵ("", 1985735179), table.GenerateInsertSP.ToString());
+                this.AddAttribute(document, element, StringTable.ॵ("", 981238458), table.GenerateDeleteSP.ToString());
+                this.AddAttribute(document, element, StringTable.ॵ("", 944778120), table.GenerateUpdateSP.ToString());
+                this.WriteTableColumns(table.Columns, document, element);
+                tablesElement.AppendChild(element);
+            }
+            parent.AppendChild(tablesElement);
+        }
+        
+        private void WriteViews(DbViews views, XmlDocument document, XmlElement parent) {
+            XmlElement viewsElement = document.CreateElement(StringTable.ॵ("", 1059867990));
+            foreach (object item in views) {
+                DbView view = ((DbView)(item));
+                XmlElement element = document.CreateElement(StringTable.ॵ("", 1750729230));
+                this.AddAttribute(document, element, StringTable.ॵ("", 1312823849), view.Name);
+                this.AddAttribute(document, element, StringTable.ॵ("", 1041927180), view.Owner);
+                this.AddAttribute(document, element, StringTable.ॵ("", 1194251287), view.CodeName);
+                this.AddAttribute(document, element, StringTable.ॵ("", 53114304), view.IsExcluded.ToString());
+                this.AddAttribute(document, element, StringTable.ॵ("", 352841775), view.GenerateSelectAllSP.ToString());
+                this.WriteViewColumns(view.Columns, document, element);
+                viewsElement.AppendChild(element);
+            }
+            parent.AppendChild(viewsElement);
+        }
+        
+        private void WriteTableColumns(DbTableColumns columns, XmlDocument document, XmlElement parent) {
+            XmlElement columnsElement = document.CreateElement(StringTable.ॵ("", 1838678159));
+            foreach (DbTableColumn column in columns) {
+                XmlElement element = document.CreateElement(StringTable.ॵ("", 730219439));
+                this.AddAttribute(document, element, StringTable.ॵ("", 892975382), column.Name);
+                this.AddAttribute(document, element, StringTable.ॵ("", 1791934546), column.Owner);
+                this.AddAttribute(document, element, StringTable.ॵ("", 139742700), column.CodeName);
+                this.AddAttribute(document, element, StringTable.ॵ("", 1124449336), column.IsExcluded.ToString());
+                this.AddAttribute(document, element, StringTable.ॵ("", 624283247), column.OrdinalPosition.ToString());
+                this.AddAttribute(document, element, StringTable.ॵ("", 892792593), column.DataType);
+                this.AddAttribute(document, element, StringTable.ॵ("", 1288942148), column.Length.ToString());
+                this.AddAttribute(document, element, StringTable.ॵ("", 1882067919), column.NumericPrecision.ToString());
+                this.AddAttribute(document, element, StringTable.ॵ("", 1548282360), column.NumericScale.ToString());
+                this.AddAttribute(document, element, StringTable.ॵ("", 1114096015), column.DefaultValue);
+                this.AddAttribute(document, element, StringTable.ॵ("", 898725541), column.Description);
+                this.AddAttribute(document, element, StringTable.ॵ("", 1722502160), column.IsNullable.ToString());
+                this.AddAttribute(document, element, StringTable.ॵ("", 2006534443), column.IsComputed.ToString());
+                this.AddAttribute(document, element, StringTable.ॵ("", 2074912027), column.IsIdentity.ToString());
+                this.AddAttribute(document, element, StringTable.ॵ("", 892485393), column.IsPrimaryKey.ToString());
+                this.AddAttribute(document, element, StringTable.ॵ("", 797090508), column.IsForeignKey.ToString());
+                this.AddAttribute(document, element, StringTable.ॵ("", 1157134993), column.IsUnique.ToString());
+                this.AddAttribute(document, element, StringTable.ॵ("", 1470601855), column.IsCheck.ToString());
+                this.AddAttribute(document, element, StringTable.ॵ("", 1078757291), column.CheckClause);
+                columnsElement.AppendChild(element);
+            }
+            parent.AppendChild(columnsElement);
+        }
+        
+        private void WriteViewColumns(DbViewColumns columns, XmlDocument document, XmlElement parent) {
+            XmlElement columnsElement = document.CreateElement(StringTable.ॵ("", 1111881397));
+            foreach (DbViewColumn column in columns) {
+                XmlElement element = document.CreateElement(StringTable.ॵ("", 2045883922));
+                this.AddAttribute(document, element, StringTable.ॵ("", 1175324572), column.Name);
+                this.AddAttribute(document, element, StringTable.ॵ("", 140476583), column.Owner);
+                this.AddAttribute(document, element, StringTable.ॵ("", 1391559063), column.CodeName);
+                this.AddAttribute(document, element, StringTable.ॵ("", 1507151615), column.IsExcluded.ToString());
+                this.AddAttribute(document, element, StringTable.ॵ("", 1339740850), column.OrdinalPosition.ToString());
+                this.AddAttribute(document, element, StringTable.ॵ("", 18676106), column.DataType);
+                this.AddAttribute(document, element, StringTable.ॵ("", 1210347966), column.Length.ToString());
+                this.AddAttribute(document, element, StringTable.ॵ("", 1649551370), column.NumericPrecision.ToString());
+                this.AddAttribute(document, element, StringTable.ॵ("", 1984548274), column.NumericScale.ToString());
+                columnsElement.AppendChild(element);
+            }
+            parent.AppendChild(columnsElement);
+        }
+        
+        private void AddAttribute(XmlDocument document, XmlElement element, string name, string value) {
+            XmlAttribute attribute = document.CreateAttribute(name);
+            attribute.Value = value;
+            element.Attributes.Append(attribute);
+        }
+        
+        public Project LoadProject(string path) {
+            XmlDocument document = new XmlDocument();
+            document.XmlResolver = null;
+            document.Load(path);
+            XmlElement root = document.DocumentElement;
+            Project project = new Project();
+            this.di(root, project);
+            this.ReadDatabase(root, project);
+            return project;
+        }
+        
+        private void ReadDatabase(XmlElement root, Project project) {
+            XmlNode node = root.SelectSingleNode(StringTable.ॵ("", 1379046096));
+            XmlAttributeCollection attributes = node.Attributes;
+            Database database = new Database(attributes[StringTable.ॵ("", 808495521)].Value, node.Attributes[StringTable.ॵ("", 1792525604)].Value);
+            database.CodeName = node.Attributes[StringTable.ॵ("", 1482469873)].Value;
+            project.Database = database;
+            this.ReadTables(root, database);
+            this.ReadViews(root, database);
+        }
+        
+        private void ReadTables(XmlElement root, Database database) {
+            DbTables tables = new DbTables();
+            XmlNodeList nodes = root.SelectNodes(StringTable.ॵ("", 217086329));
+            foreach (XmlNode node in nodes) {
+                DbTable table = new DbTable(node.Attributes[StringTable.ॵ("", 964744938)].Value, node.Attributes[StringTable.ॵ("", 836228089)].Value);
+                table.CodeName = node.Attributes[StringTable.ॵ("", 924637660)].Value;
+                table.IsExcluded = bool.Parse(node.Attributes[StringTable.ॵ("", 956346386)].Value);
+                table.GenerateSelectAllSP = bool.Parse(node.Attributes[StringTable.ॵ("", 947385263)].Value);
+                table.GenerateSelectBySP = bool.Parse(node.Attributes[StringTable.ॵ("", 370869324)].Value);
+                table.GenerateInsertSP = bool.Parse(node.Attributes[StringTable.ॵ("", 1219779660)].Value);
+                table.GenerateDeleteSP = bool.Parse(node.Attributes[StringTable.ॵ("", 486049666)].Value);
+                table.GenerateUpdateSP = bool.Parse(node.Attributes[StringTable.ॵ("", 918468364)].Value);
+                tables.Add(table);
+                this.ReadTableColumns(root, database, table);
+            }
+            database.Tables = tables;
+        }
+        
+        private void ReadViews(XmlElement root, Database database) {
+            DbViews views = new DbViews();
+            XmlNodeList nodes = root.SelectNodes(StringTable.ॵ("", 629720817));
+            foreach (XmlNode node in nodes) {
+                DbView view = new DbView(node.Attributes[StringTable.ॵ("", 2024668893)].Value, node.Attributes[StringTable.ॵ("", 797435060)].Value);
+                view.CodeName = node.Attributes[StringTable.ॵ("", 1899905240)].Value;
+                view.IsExcluded = bool.Parse(node.Attributes[StringTable.ॵ("", 518630931)].Value);
+                view.GenerateSelectAllSP = bool.Parse(node.Attributes[StringTable.ॵ("", 1776608270)].Value);
+                views.Add(view);
+                this.ReadViewColumns(root, database, view);
+            }
+            database.Views = views;
+        }
+        
+        private void ReadTableColumns(XmlElement root, Database database, DbTable table) {
+            DbTableColumns columns = new DbTableColumns();
+            string xpath = StringTable.ॵ("", 783416292) + table.Name + StringTable.ॵ("", 19869335);
+            XmlNodeList nodes = root.SelectNodes(xpath);
+            foreach (XmlNode node in nodes) {
+                DbTableColumn column = this.ReadTableColumn(node);
+                columns.Add(column);
+            }
+            table.Columns = columns;
+        }
+        
+        private void ReadViewColumns(XmlElement root, Database database, DbView view) {
+            DbViewColumns columns = new DbViewColumns();
+            XmlNodeList nodes = root.SelectNodes(StringTable.ॵ("", 247879989) + view.Name + StringTable.ॵ("", 1357195480));
+            foreach (XmlNode node in nodes) {
+                DbViewColumn column = this.ReadViewColumn(node);
+                columns.Add(column);
+            }
+            view.Columns = columns;
+        }
+        
+        private DbTableColumn ReadTableColumn(XmlNode node) {
+            DbTableColumn column = new DbTableColumn(node.Attributes[StringTable.ॵ("", 1378862810)].Value, node.Attributes[StringTable.ॵ("", 1812660645)].Value);
+            column.CodeName = node.Attributes[StringTable.ॵ("", 896657107)].Value;
+            column.IsExcluded = bool.Parse(node.Attributes[StringTable.ॵ("", 186863891)].Value);
+            column.OrdinalPosition = int.Parse(node.Attributes[StringTable.ॵ("", 1081100494)].Value);
+            column.DataType = node.Attributes[StringTable.ॵ("", 1496023379)].Value;
+            column.Length = int.Parse(node.Attributes[StringTable.ॵ("", 591283037)].Value);
+            column.NumericPrecision = int.Parse(node.Attributes[StringTable.ॵ("", 1191304102)].Value);
+            column.NumericScale = int.Parse(node.Attributes[StringTable.ॵ("", 1378149011)].Value);
+            column.IsNullable = bool.Parse(node.Attributes[StringTable.ॵ("", 1721719918)].Value);
+            column.DefaultValue = node.Attributes[StringTable.ॵ("", 304869884)].Value;
+            column.Description = node.Attributes[StringTable.ॵ("", 2138800685)].Value;
+            column.IsComputed = bool.Parse(node.Attributes[StringTable.ॵ("", 1720846790)].Value);
+            column.IsIdentity = bool.Parse(node.Attributes[StringTable.ॵ("", 1218241188)].Value);
+            column.IsPrimaryKey = bool.Parse(node.Attributes[StringTable.ॵ("", 996493165)].Value);
+            column.IsForeignKey = bool.Parse(node.Attributes[StringTable.ॵ("", 214048654)].Value);
+            column.IsUnique = bool.Parse(node.Attributes[StringTable.ॵ("", 189428602)].Value);
+            column.IsCheck = bool.Parse(node.Attributes[StringTable.ॵ("", 1860408035)].Value);
+            column.CheckClause = node.Attributes[StringTable.ॵ("", 118827500)].Value;
+            return column;
+        }
+        
+        private DbViewColumn ReadViewColumn(XmlNode node) {
+            DbViewColumn column = new DbViewColumn(node.Attributes[StringTable.ॵ("", 1670054034)].Value, node.Attributes[StringTable.ॵ("", 1071054620)].Value);
+            column.CodeName = node.Attributes[StringTable.ॵ("", 1955599601)].Value;
+            column.IsExcluded = bool.Parse(node.Attributes[StringTable.ॵ("", 1102002290)].Value);
+            column.OrdinalPosition = int.Parse(node.Attributes[StringTable.ॵ("", 1225711401)].Value);
+            column.DataType = node.Attributes[StringTable.ॵ("", 683925334)].Value;
+            column.Length = int.Parse(node.Attributes[StringTable.ॵ("", 1859890050)].Value);
+            column.NumericPrecision = int.Parse(node.Attributes[StringTable.ॵ("", 593128216)].Value);
+            column.NumericScale = int.Parse(node.Attributes[StringTable.ॵ("", 197508991)].Value);
+            return column;
+        }
+    }
+}

@@ -1,0 +1,165 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using SolnoVo.DbSchema;
+using System.ComponentModel;
+using System.Resources;
+
+namespace SolnoVo {
+	/// <summary>
+	/// A treeview control that automatically connects to a propertyGrid sibling
+	/// control to delegate visual selection state of the treeview to the grid.
+	/// </summary>
+	public class Schema : TreeView {
+		private ImageList schemaIcons;
+
+		/// <summary> 
+		/// Required designer variable.
+		/// </summary>
+		private System.ComponentModel.Container components = null;
+
+		ViewProperties grid;
+
+		/// <summary>
+		/// Creates a new instance of this control, connected to the
+		/// property grid that displays the selected item.
+		/// </summary>
+		public Schema(ViewProperties propertyGrid) {
+			InitializeComponent();
+			grid = propertyGrid;
+		}
+
+		/// <summary>
+		/// Clean up any resources being used.
+		/// </summary>
+		protected override void Dispose( bool disposing ) {
+			if( disposing && components != null ) {
+				components.Dispose();
+			}
+			base.Dispose( disposing );
+		}
+       
+		/// <summary>
+		/// Load a project by configuring this tree control to reflect
+		/// the setting, database, and views in the referenced project.
+		/// </summary>
+		/// <param name="project">The project to display.</param>
+		public void Load(Project project)	{
+		// configure tree
+		BeginUpdate();
+		Nodes.Clear();
+		Database db = project.Database;
+		ProjectSetting localSetting = project.Setting;
+
+		// add top most node, this is our project & its settings
+		Item setting = new Item(localSetting.Name, 0, 0, SchemaType.Setting, localSetting);
+		Nodes.Add(setting);
+
+		// add the database below the project setting
+		Item treeNode = new Item(db.Name, 1, 1, SchemaType.Database, db);
+		setting.Nodes.Add(treeNode);
+
+		// add the folders for tables and views
+		Item tablesItem = new Item(string.Intern(StringTable.ॵ("", 1499180940)), 2, 2, SchemaType.Tables, db.Tables);
+		treeNode.Nodes.Add(tablesItem);
+		Item viewsItem = new Item(string.Intern(StringTable.ॵ("", 1432214357)), 3, 3, SchemaType.Views, db.Views);
+		treeNode.Nodes.Add(viewsItem);
+
+		// walk the tables of the database, then walk the columns
+		// in each table, creating leaves for each column.
+		foreach(DbTable localTable in db.Tables)    {
+			// add this table
+			Item localitem1 = new Item(localTable.Name, 4, 4, SchemaType.Table, localTable);
+			tablesItem.Nodes.Add(localitem1);
+
+			// add the columns of this table, primary keys get their own icon
+			foreach(DbTableColumn keyColumn in localTable.Columns)   {
+				if (keyColumn.IsPrimaryKey) {
+					Item localitem2 = new Item(keyColumn.Name, 7, 7, SchemaType.Column, keyColumn);
+					localitem1.Nodes.Add(localitem2);
+				} else {
+					Item localitem2 = new Item(keyColumn.Name, 6, 6, SchemaType.Column, keyColumn);
+					localitem1.Nodes.Add(localitem2);
+				}	
+			}
+		}
+			
+		// do the same thing for any database views
+		foreach(DbView localView in db.Views) {
+			// add this view
+			Item localitem1 = new Item(localView.Name, 5, 5, SchemaType.View, localView);	
+			viewsItem.Nodes.Add(localitem1);
+
+			// walk the columns that comprise the view & add them in
+			foreach(DbViewColumn keyColumn in localView.Columns) {
+				Item localitem2 = new Item(keyColumn.Name, 6, 6, SchemaType.ViewColumn, keyColumn);
+				localitem1.Nodes.Add(localitem2);
+			}
+		}
+			
+		// all of the data has been added at this point, expand the collection to finish & select the setting
+		setting.Expand();
+		treeNode.Expand();
+		// expand the table list
+		tablesItem.Expand();
+		// expand the view list
+		viewsItem.Expand();
+		// select our initial node, our project
+		SelectedNode = setting;
+		EndUpdate();
+		} // end load
+		
+		/// <summary>
+		/// Fires this event when an item is selected in the treeview.
+		/// </summary>
+		protected override void OnAfterSelect(TreeViewEventArgs e) {
+			base.OnAfterSelect(e);
+			// reference the displayed node
+			Item project = (Item)e.Node;
+			// see if it corresponds to a database object or associated value
+			switch (project.Type) {
+				case SchemaType.Table:
+					((PropertyGrid)this.grid).SelectedObject = (DbTable)project.Value;
+					return;
+				case SchemaType.Column:
+					((PropertyGrid)this.grid).SelectedObject = (DbTableColumn)project.Value;
+					return;
+				case SchemaType.View:
+					((PropertyGrid)this.grid).SelectedObject = (DbView)project.Value;
+					return;
+				case SchemaType.ViewColumn:
+					((PropertyGrid)this.grid).SelectedObject = (DbViewColumn)project.Value;
+					return;
+				case SchemaType.Setting:
+					((PropertyGrid)this.grid).SelectedObject = (ProjectSetting)project.Value;
+					return;
+				case SchemaType.Database:
+					((PropertyGrid)this.grid).SelectedObject = (Database)project.Value;
+					return;
+				case SchemaType.Tables:
+				case SchemaType.Views:
+					((PropertyGrid)this.grid).SelectedObject = null;
+					return;
+				default:
+					return;
+			}
+		} // end event override
+
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		void InitializeComponent() {
+			components = new System.ComponentModel.Container();
+ 			Type type = typeof(Schema);
+			schemaIcons = new ImageList(components);
+			schemaIcons.ImageSize = new System.Drawing.Size(16, 16);
+			schemaIcons.ImageStream = (System.Windows.Forms.ImageListStreamer)(new System.Resources.ResourceManager(type).GetObject(string.Intern(StringTable.ॵ("", 1411402049))));
+			schemaIcons.TransparentColor = System.Drawing.Color.Transparent;
+			this.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.ImageIndex = 0;
+			this.ImageList = schemaIcons;
+			this.SelectedImageIndex = 0;
+		}
+	}
+}
