@@ -75,7 +75,7 @@ namespace SolnoVo
                 databaseComboBox.Items.Clear();
                 DataTable table = dataAccess.QueryDefault();
                 foreach (DataRow row in table.Rows)
-                    databaseComboBox.Items.Add(row["name"].ToString());
+                    databaseComboBox.Items.Add(row["DATABASE_NAME"].ToString());
                 modifiedFlag = false;
             }
             catch (Exception ex)
@@ -163,10 +163,10 @@ namespace SolnoVo
 					if (
 						outputPathBox.Text.EndsWith(@"\"))
 						outputPathBox.Text = 
-							folderBrowser.SelectedPath + @"\";
+							folderBrowser.SelectedPath + Path.DirectorySeparatorChar;
 					else
 						outputPathBox.Text = 
-							folderBrowser.SelectedPath + @"\";
+							folderBrowser.SelectedPath + Path.DirectorySeparatorChar;
 				}
 			}
 			folderBrowser.Dispose();
@@ -242,17 +242,10 @@ namespace SolnoVo
                 projectSetting.DotNetLanguage = (eDotNetLanguage)languageComboBox.SelectedIndex;
                 projectSetting.RootNamespace = rootNamespaceBox.Text.Trim();
 
-				if (locationBox.Text.EndsWith(@"\"))
-					projectSetting.FilePath = 
-						locationBox.Text +
-						projectSetting.Name + 
-						".trproj";
-				else
-					projectSetting.FilePath = 
-						locationBox.Text +
-						@"\" + 
-						projectSetting.Name + 
-						".trproj";
+				projectSetting.FilePath = 
+					Path.Combine(locationBox.Text,
+					projectSetting.Name + 
+					".trproj");
 
                 try
                 {

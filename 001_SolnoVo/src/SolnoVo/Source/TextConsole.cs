@@ -11,13 +11,13 @@ namespace SolnoVo {
 	/// The class is rigged to scroll to caret so new messages appear as they 
 	/// are appended.
 	/// </remarks>
-	public class TextConsole : TextBox {
+	public class StatusConsole : TextBox {
 		private System.ComponentModel.Container components = null;
 
 		/// <summary>
 		/// Creates a new instance of this control
 		/// </summary>
-		public TextConsole() {
+		public StatusConsole() {
 			InitializeComponent();
 		}
 
@@ -48,7 +48,7 @@ namespace SolnoVo {
 		/// Appends a new line to the contents of the text box.
 		/// Automatically scrolls to the caret to show new text.
 		/// </summary>
-		public void appendText(string newText) {
+		public void WriteLine(string newText) {
 			this.Text = this.Text + newText + string.Intern(StringTable.ॵ("", 217683633));
 			SelectionStart = base.Text.Length;
 			SelectionLength = 0;

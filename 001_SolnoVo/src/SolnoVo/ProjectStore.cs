@@ -1,0 +1,36 @@
+using System;
+using System.ComponentModel;
+using System.Reflection;
+using System.Xml;
+using SolnoVo.DbSchema;
+
+namespace SolnoVo
+{
+	/// <summary>
+	/// Receives the progress messages of a long running task.
+	/// </summary>
+	public delegate void ӡ(string message);
+
+	public partial class ProjectStore
+	{
+		/// <summary>
+		/// Reads the project's name, guid and settings, as WriteSettings wrote them, into the project.
+		/// </summary>
+		private void di(XmlElement root, Project project)
+		{
+			ProjectSetting setting = new ProjectSetting();
+			setting.Name = root.GetAttribute(StringTable.ॵ("", 1142102113));
+			setting.Guid = root.GetAttribute(StringTable.ॵ("", 1440999085));
+			foreach (XmlElement element in root.SelectNodes(StringTable.ॵ("", 1615622874) + "/" + StringTable.ॵ("", 69768105)))
+			{
+				string name = element.GetAttribute(StringTable.ॵ("", 942986433));
+				string value = element.GetAttribute(StringTable.ॵ("", 844859877));
+				if (name == StringTable.ॵ("", 1428650980))
+					value = ConnectionStringCipher.ॲ(value, ConnectionStringCipher.ॺ.ॼ);
+				PropertyInfo property = typeof(ProjectSetting).GetProperty(name);
+				property.SetValue(setting, TypeDescriptor.GetConverter(property.PropertyType).ConvertFromInvariantString(value), null);
+			}
+			project.Setting = setting;
+		}
+	}
+}
