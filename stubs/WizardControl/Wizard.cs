@@ -48,7 +48,7 @@ namespace WizardControl
 		public Wizard()
 		{
 			BackButton = new Button { Text = "< &Back", Enabled = false };
-			NextButton = new Button { Text = NextText, Enabled = false };
+			NextButton = new NextWizardButton(this) { Text = NextText, Enabled = false };
 			CancelButton = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
 			buttonPanel.Dock = DockStyle.Bottom;
 			buttonPanel.Height = 40;
@@ -66,7 +66,6 @@ namespace WizardControl
 			};
 			Controls.Add(buttonPanel);
 			BackButton.Click += delegate { ShowPage(current - 1); };
-			NextButton.Click += NextButton_Click;
 		}
 
 		/// <summary>The pages, in their order.</summary>
@@ -99,7 +98,26 @@ namespace WizardControl
 				ShowPage(0);
 		}
 
-		void NextButton_Click(object sender, EventArgs e)
+		/// <summary>
+		/// The Next button moves on after its Click handlers have run, so that they see the page they were on.
+		/// </summary>
+		class NextWizardButton : Button
+		{
+			readonly Wizard wizard;
+
+			public NextWizardButton(Wizard wizard)
+			{
+				this.wizard = wizard;
+			}
+
+			protected override void OnClick(EventArgs e)
+			{
+				base.OnClick(e);
+				wizard.Next();
+			}
+		}
+
+		void Next()
 		{
 			if (NextButton.Text == FinishText)
 			{

@@ -27,7 +27,15 @@ namespace SolnoVo
 		public MainForm()
 		{
 			InitializeComponent();
-			templateTree.SetRootPath(Path.Combine(Application.StartupPath, StringTable.ॵ("", 1345004635)));
+			templateTree.SetRootPath(Path.Combine(BasePath, StringTable.ॵ("", 1345004635)));
+		}
+
+		/// <summary>
+		/// The folder of SolnoVo.exe, which holds the Templates folder.
+		/// </summary>
+		public static string BasePath
+		{
+			get { return Path.GetDirectoryName(typeof(MainForm).Assembly.Location); }
 		}
 
 		/// <summary>
@@ -202,7 +210,7 @@ namespace SolnoVo
 				return;
 			try
 			{
-				new ProjectGenerator().GenerateWithTemplates(Application.StartupPath, project, console);
+				new ProjectGenerator().GenerateWithTemplates(BasePath, project, console);
 			}
 			catch (Exception ex)
 			{

@@ -117,7 +117,7 @@ namespace SolnoVo {
                     DataRow[] clauses = checkRows.Select(StringTable.ॵ("", 1569796078) + constraintName + StringTable.ॵ("", 1220952229));
                     column.CheckClause = Convert.ToString(clauses[0][StringTable.ॵ("", 300945417)]);
                 }
-                else {
+                else if (column.CheckClause == null) {
                     column.CheckClause = string.Empty;
                 }
             }

@@ -79,19 +79,19 @@ namespace SolnoVo
         {
             StringBuilder qBuilder = new StringBuilder();
             qBuilder.Append("SELECT ")
-                                .Append(" DB_NAME() AS DATABASE_NAME, ")
-                                .Append( " object_name(i.object_id) as TABLE_NAME, ")
-                                .Append(" (SELECT ")
-                                .Append(" SUBSTRING((SELECT ', ' + columns.name FROM INFORMATION_SCHEMA.COLUMNS sc INNER JOIN sys.columns columns ON columns.object_id = i.object_id AND columns.column_id = sc.ORDINAL_POSITION ")
-                                .Append(" WHERE TABLE_NAME = object_name(ic.object_id) ")
-                                .Append(" FOR XML PATH('')), 2, 8000)) AS COLUMN_NAME, ")
-                                .Append(" 0 as IS_CALCULATED, ")
-                                .Append( " si.name AS INDEX_NAME, ")
-                                .Append(" si.type_desc AS INDEX_TYPE, ")
-                                .Append( " CAST(si.is_unique as bit) as IS_UNIQUE ")
-                                .Append( " FROM sys.indexes si INNER JOIN sys.columns c ON si.object_id = c.object_id INNER JOIN sys.object_columns oc ON c.object_id = oc.object_id ")
-                                .Append(" AND c.column_id = oc.column_id ")
-                                .Append( " INNER JOIN INFORMATION_SCHEMA.COLUMNS IC ON ic.TABLE_NAME = object_name(si.object_id) AND IC.ORDINAL_POSITION = oc.column_id ");
+                                .Append(" c.TABLE_NAME, c.TABLE_SCHEMA, c.COLUMN_NAME, c.ORDINAL_POSITION, c.DATA_TYPE, ")
+                                .Append(" COALESCE(c.CHARACTER_MAXIMUM_LENGTH, 0) AS CHARACTER_MAXIMUM_LENGTH, ")
+                                .Append(" COALESCE(c.NUMERIC_PRECISION, 0) AS NUMERIC_PRECISION, COALESCE(c.NUMERIC_SCALE, 0) AS NUMERIC_SCALE, ")
+                                .Append(" COALESCE(c.COLUMN_DEFAULT, '') AS COLUMN_DEFAULT, ")
+                                .Append(" COALESCE(CAST(ep.value AS nvarchar(4000)), '') AS DESCRIPTION, ")
+                                .Append(" CASE WHEN c.IS_NULLABLE = 'NO' THEN 0 ELSE 1 END AS IS_NULLABLE, ")
+                                .Append(" COALESCE(COLUMNPROPERTY(OBJECT_ID(c.TABLE_NAME), c.COLUMN_NAME, 'IsComputed'), 0) AS IS_COMPUTED, ")
+                                .Append(" COALESCE(COLUMNPROPERTY(OBJECT_ID(c.TABLE_NAME), c.COLUMN_NAME, 'IsIdentity'), 0) AS IS_IDENTITY ")
+                                .Append(" FROM INFORMATION_SCHEMA.COLUMNS c INNER JOIN INFORMATION_SCHEMA.TABLES t ")
+                                .Append(" ON t.TABLE_SCHEMA = c.TABLE_SCHEMA AND t.TABLE_NAME = c.TABLE_NAME AND t.TABLE_TYPE = 'BASE TABLE' ")
+                                .Append(" LEFT JOIN sys.extended_properties ep ON ep.major_id = OBJECT_ID(c.TABLE_NAME) ")
+                                .Append(" AND ep.minor_id = COLUMNPROPERTY(OBJECT_ID(c.TABLE_NAME), c.COLUMN_NAME, 'ColumnId') AND ep.name = 'MS_Description' ")
+                                .Append(" ORDER BY c.TABLE_NAME, c.ORDINAL_POSITION ");
 
             DataSet data = QueryExecutor.ExecuteDataset(connection, CommandType.Text, qBuilder.ToString());
             return data.Tables[0];
@@ -120,14 +120,12 @@ namespace SolnoVo
         {
             StringBuilder qBuilder = new StringBuilder();
             qBuilder.Append("SELECT ")
-                .Append(" SUBSTRING((")
-                .Append(" SELECT ',' + USAGE.TABLE_NAME + '.' + USAGE.COLUMN_NAME as Name ")
-                .Append(" FROM INFORMATION_SCHEMA.CONSTRAINT_COLUMN_USAGE C ")
-                .Append(" INNER JOIN  INFORMATION_SCHEMA.KEY_COLUMN_USAGE USAGE ")
-                .Append(" ON C.CONSTRAINT_NAME = COLUMN_DOMAIN_USAGE.CONSTRAINT_CATALOG ")
-                .Append(" FOR XML PATH(''))")
-                .Append(",2,8000) as Name")
-                .Append(" FROM INFORMATION_SCHEMA.CONSTRAINT_COLUMN_USAGE");
+                .Append(" c.TABLE_NAME, c.TABLE_SCHEMA, c.COLUMN_NAME, c.ORDINAL_POSITION, c.DATA_TYPE, ")
+                .Append(" COALESCE(c.CHARACTER_MAXIMUM_LENGTH, 0) AS CHARACTER_MAXIMUM_LENGTH, ")
+                .Append(" COALESCE(c.NUMERIC_PRECISION, 0) AS NUMERIC_PRECISION, COALESCE(c.NUMERIC_SCALE, 0) AS NUMERIC_SCALE ")
+                .Append(" FROM INFORMATION_SCHEMA.COLUMNS c INNER JOIN INFORMATION_SCHEMA.VIEWS v ")
+                .Append(" ON v.TABLE_SCHEMA = c.TABLE_SCHEMA AND v.TABLE_NAME = c.TABLE_NAME ")
+                .Append(" ORDER BY c.TABLE_NAME, c.ORDINAL_POSITION");
 
             DataSet data = QueryExecutor.ExecuteDataset(connection, CommandType.Text, qBuilder.ToString());
             return data.Tables[0];
@@ -165,23 +163,13 @@ namespace SolnoVo
         public DataTable QueryJoined()
         {
             StringBuilder qBuilder = new StringBuilder();
-            qBuilder.Append("SELECT ").Append(" c.TABLE_NAME, ")
-                    .Append(" c.COLUMN_NAME, ")
-                    .Append(" c.DATA_TYPE, ")
-                    .Append(" c.ORDINAL_POSITION AS ORDINAL_POSITION, ")
-                    .Append(" c.CHARACTER_MAXIMUM_LENGTH, ")
-                    .Append(" CASE ")
-                    .Append(" WHEN c.IS_NULLABLE = 'NO' then 0 ELSE 1 ")
-                    .Append(" END AS IS_NULLABLE, ")
-                    .Append(" c.COLUMNPROPERTY(object_id(c.TABLE_NAME), c.COLUMN_NAME, 'IsIdentity') AS IS_IDENTITY, ")
-                    .Append(" c.COLUMN_DEFAULT, ")
-                    .Append(" c.NUMERIC_SCALE, ")
-                    .Append(" CAST(case when pk.COLUMN_NAME = c.COLUMN_NAME then 1 else 0 end as bit) AS IS_PRIMARYKEY ");
-            qBuilder.Append(" FROM information_schema.columns c");
-            qBuilder.Append(" LEFT JOIN (SELECT ku.TABLE_NAME,ku.COLUMN_NAME FROM INFORMATION_SCHEMA.TABLE_CONSTRAINTS AS tc");
-            qBuilder.Append(" INNER JOIN INFORMATION_SCHEMA.KEY_COLUMN_USAGE AS ku");
-            qBuilder.Append(" ON tc.CONSTRAINT_TYPE = 'PRIMARY KEY' AND tc.CONSTRAINT_NAME = ku.CONSTRAINT_NAME) pk ");
-            qBuilder.Append(" ON c.TABLE_NAME = pk.TABLE_NAME AND c.COLUMN_NAME = pk.COLUMN_NAME ");
+            qBuilder.Append("SELECT ").Append(" tc.TABLE_NAME, ")
+                    .Append(" cu.COLUMN_NAME, ")
+                    .Append(" tc.CONSTRAINT_NAME, ")
+                    .Append(" tc.CONSTRAINT_TYPE ");
+            qBuilder.Append(" FROM INFORMATION_SCHEMA.TABLE_CONSTRAINTS AS tc");
+            qBuilder.Append(" INNER JOIN INFORMATION_SCHEMA.CONSTRAINT_COLUMN_USAGE AS cu");
+            qBuilder.Append(" ON tc.CONSTRAINT_SCHEMA = cu.CONSTRAINT_SCHEMA AND tc.CONSTRAINT_NAME = cu.CONSTRAINT_NAME ");
 
             DataSet data = QueryExecutor.ExecuteDataset(connection, CommandType.Text, qBuilder.ToString());
             return data.Tables[0];
@@ -190,8 +178,8 @@ namespace SolnoVo
         public DataTable QueryFirstTable()
         {
             StringBuilder qBuilder = new StringBuilder();
-            StringBuilder builder = qBuilder.Append("SELECT ").Append(" TABLE_NAME ");
-            builder.Append(" FROM INFORMATION_SCHEMA.TABLES ");
+            StringBuilder builder = qBuilder.Append("SELECT ").Append(" CONSTRAINT_NAME, CHECK_CLAUSE ");
+            builder.Append(" FROM INFORMATION_SCHEMA.CHECK_CONSTRAINTS ");
 
             DataSet data = QueryExecutor.ExecuteDataset(connection, CommandType.Text, qBuilder.ToString());
             return data.Tables[0];
