@@ -97,7 +97,7 @@ CREATE TEMP VIEW information_schema_constraint_column_usage AS
 
 CREATE TEMP VIEW information_schema_check_constraints AS
   SELECT pg_temp.db_name() AS constraint_catalog, o.table_schema AS constraint_schema, co.conname::text AS constraint_name,
-    pg_temp.tsql_expression(substring(pg_get_constraintdef(co.oid) FROM 7)) AS check_clause
+    pg_temp.tsql_expression(regexp_replace(pg_get_constraintdef(co.oid), '^CHECK \((.*)\)$', '\1')) AS check_clause
   FROM pg_constraint co JOIN pg_temp.objects o ON o.oid = co.conrelid
   WHERE co.contype = 'c';
 

@@ -40,7 +40,7 @@ namespace WizardControl
 
 		public Button BackButton { get; private set; }
 		public Button NextButton { get; private set; }
-		public new Button CancelButton { get; private set; }
+		public Button CancelButton { get; private set; }
 
 		/// <summary>Raised before a page is shown; e.Page is that page.</summary>
 		public event WizardPageEventHandler BeforeSwitchPages;
