@@ -48,6 +48,18 @@ namespace SolnoVo.Tests
 		}
 
 		[Fact]
+		public void GeneratedVisualBasicSolutionBuilds()
+		{
+			Project project = Sample.Import();
+			project.Setting.DotNetLanguage = eDotNetLanguage.VisualBasic;
+			string output = Generate(project, "vbnet");
+			Assert.True(File.Exists(Path.Combine(output, "WinUI", "Forms", "OrderLineEditForm.vb")));
+			Assert.True(File.Exists(Path.Combine(output, "DAL", "AssemblyInfo.vb")));
+			Assert.Empty(Directory.GetFiles(output, "*.cs", SearchOption.AllDirectories));
+			AssertBuilds(Path.Combine(output, "SampleShop.sln"));
+		}
+
+		[Fact]
 		public void ExcludedItemsAndWinUIOffLeaveNoTrace()
 		{
 			Project project = Sample.Import();

@@ -1,10 +1,11 @@
 
 Microsoft Visual Studio Solution File, Format Version 12.00
 # Visual Studio Version 17
+{{~ vb = Setting.DotNetLanguage == "VisualBasic" ~}}
 {{~ projects = [[Setting.BELNamespace, Setting.BELGuid], [Setting.DALNamespace, Setting.DALGuid], [Setting.BLLNamespace, Setting.BLLGuid]] ~}}
 {{~ if Setting.GenWinUI; projects = projects | array.add [Setting.WinUINamespace, Setting.WinUIGuid]; end ~}}
 {{~ for p in projects ~}}
-Project("{9A19103F-16F7-4668-BE54-9A1E7A4F7556}") = "{{ p[0] }}", "{{ p[0] }}\{{ p[0] }}.csproj", "{{ p[1] }}"
+Project("{{ vb ? "{778DAE3C-4631-46EA-AA77-85C1314464D9}" : "{9A19103F-16F7-4668-BE54-9A1E7A4F7556}" }}") = "{{ p[0] }}", "{{ p[0] }}\{{ p[0] }}{{ vb ? ".vbproj" : ".csproj" }}", "{{ p[1] }}"
 EndProject
 {{~ end ~}}
 Global

@@ -1,0 +1,8 @@
+{{~ vb = Project.Setting.DotNetLanguage == "VisualBasic"; ext = vb ? ".vbproj" : ".csproj" ~}}
+<Project Sdk="Microsoft.NET.Sdk">
+  <PropertyGroup>
+    <!-- VB.NET puts RootNamespace before every namespace: its files name theirs in full. -->
+    <RootNamespace>{{ if !vb }}{{ Project.Setting.RootNamespace }}.{{ Project.Setting.BELNamespace }}{{ end }}</RootNamespace>
+    <AssemblyName>{{ Project.Setting.RootNamespace }}.{{ Project.Setting.BELNamespace }}</AssemblyName>
+  </PropertyGroup>
+</Project>
