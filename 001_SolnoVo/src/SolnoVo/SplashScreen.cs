@@ -10,18 +10,23 @@ namespace SolnoVo
 
 		static Thread splashThread = null;
 
+		// set once the splash is on screen: the main window is built after it, never beside it
+		static ManualResetEvent splashShown = new ManualResetEvent(false);
+
 		public static void ShowSplash() 
 		{
 			// Display the splash screen
 			splashThread = new Thread(new ThreadStart(StartSplash));
 			splashThread.Name = "SplashScreenThread";
 			splashThread.Start();
+			splashShown.WaitOne();
 
         }					
 
 		static void StartSplash() 
 		{
 			splashOb = new Form_SplashScreen();
+			splashOb.Shown += delegate { splashShown.Set(); };
 			splashOb.ShowDialog();
 		}
 
