@@ -81,11 +81,6 @@ namespace WizardControl
 			set { CancelButton.Text = value; }
 		}
 
-		public WizardPage CurrentPage
-		{
-			get { return current < 0 ? null : pages[current]; }
-		}
-
 		public void EnableNextButton(bool enable)
 		{
 			NextButton.Enabled = enable;

@@ -38,14 +38,6 @@ namespace SolnoVo
 			get { return Path.GetDirectoryName(typeof(MainForm).Assembly.Location); }
 		}
 
-		/// <summary>
-		/// The project shown in the window.
-		/// </summary>
-		public Project Project
-		{
-			get { return project; }
-		}
-
 		void InitializeComponent()
 		{
 			properties = new ViewProperties();
