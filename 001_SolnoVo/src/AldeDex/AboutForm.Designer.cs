@@ -58,8 +58,8 @@ namespace SolnoVo
 			this.linkLabel3.Name = "linkLabel3";
 			this.linkLabel3.Size = new System.Drawing.Size(200, 18);
 			this.linkLabel3.TabIndex = 2;
-			this.linkLabel3.Text = "Release notes";
-			this.linkLabel3.Click += new System.EventHandler(this.ReleaseNotesLink);
+			this.linkLabel3.Text = "Release notes:";
+			this.linkLabel3.LinkArea = new System.Windows.Forms.LinkArea(0, 0);
 			this.columnHeader1.Text = "Version";
 			this.columnHeader1.Width = 90;
 			this.columnHeader2.Text = "Notes";
@@ -111,11 +111,6 @@ namespace SolnoVo
 			versions.Reverse();
 			foreach (string version in versions)
 				listView1.Items.Add(new ListViewItem(new string[] { version, release.GetString(version) }));
-		}
-
-		private void ReleaseNotesLink(object sender, System.EventArgs e)
-		{
-			listView1.Focus();
 		}
 
 		/// <summary>
