@@ -366,7 +366,7 @@ namespace SolnoVo.DbSchema
 		{
 			get
 			{
-				if (_DefaultValue.Length > 0)
+				if (!string.IsNullOrEmpty(_DefaultValue))
 					return _DefaultValue;
 
 				switch(_DataType)

@@ -389,7 +389,7 @@ namespace SolnoVo.DbSchema
 					case "sql_variant":
 						return "Variant";
 					case "sysname":
-						return "VarChar";
+						return "NVarChar";
 					case "text":
 						return "Text";
 					case "timestamp":

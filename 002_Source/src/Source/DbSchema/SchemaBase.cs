@@ -104,7 +104,8 @@ namespace SolnoVo.DbSchema
 			bool characterHasBeenTranscribed = false;
 
 			name = name.Trim();
-			codeName.Append( name.Substring(0,1).ToUpper() );
+			if( name.Length > 0 )
+				codeName.Append( name.Substring(0,1).ToUpper() );
 			
 			for(int i = 1; i < name.Length; i++)
 			{
