@@ -184,7 +184,7 @@ class Session
 			return "SELECT * FROM pg_temp.sp_databases ORDER BY 1";
 		sql = Regex.Replace(sql, @"\bINFORMATION_SCHEMA\.(\w+)", m => "pg_temp.information_schema_" + m.Groups[1].Value.ToLowerInvariant(), RegexOptions.IgnoreCase);
 		sql = Regex.Replace(sql, @"\bsys\.(\w+)", m => "pg_temp.sys_" + m.Groups[1].Value.ToLowerInvariant(), RegexOptions.IgnoreCase);
-		sql = Regex.Replace(sql, @"\b(OBJECT_ID|OBJECT_NAME|COLUMNPROPERTY|DB_NAME)\s*\(", m => "pg_temp." + m.Groups[1].Value.ToLowerInvariant() + "(", RegexOptions.IgnoreCase);
+		sql = Regex.Replace(sql, @"\b(OBJECT_ID|OBJECT_NAME|COLUMNPROPERTY|QUOTENAME|DB_NAME)\s*\(", m => "pg_temp." + m.Groups[1].Value.ToLowerInvariant() + "(", RegexOptions.IgnoreCase);
 		sql = Regex.Replace(sql, @"\bnvarchar\b", "varchar", RegexOptions.IgnoreCase);
 		return Regex.Replace(sql, @"\[([^\]]+)\]", "\"$1\"");
 	}

@@ -1,6 +1,6 @@
 -- Part of the SQL Server stand-in: run at the start of every session, it lays over PostgreSQL's live
 -- catalogue the T-SQL objects that SolnoVo's queries name (INFORMATION_SCHEMA views, sys.extended_properties,
--- OBJECT_ID, COLUMNPROPERTY, DB_NAME, sp_databases), with data types in SQL Server's words.
+-- OBJECT_ID, COLUMNPROPERTY, QUOTENAME, DB_NAME, sp_databases), with data types in SQL Server's words.
 -- Character columns with the "C" collation are SQL Server's non-Unicode varchar/char/text; the others nvarchar/nchar/ntext.
 SET search_path = dbo, public;
 
@@ -38,6 +38,9 @@ CREATE FUNCTION pg_temp.mssql_type(t oid, coll oid) RETURNS text LANGUAGE sql ST
     WHEN 'uuid' THEN 'uniqueidentifier' WHEN 'bytea' THEN 'varbinary'
     ELSE typname::text END
   FROM pg_type LEFT JOIN pg_collation c ON c.oid = coll WHERE pg_type.oid = t $$;
+
+CREATE FUNCTION pg_temp.quotename(name text) RETURNS text LANGUAGE sql IMMUTABLE AS
+$$ SELECT '[' || replace(name, ']', ']]') || ']' $$;
 
 -- A default or check expression as SQL Server writes it: no casts, [names], 1/0 for true/false, T-SQL functions.
 CREATE FUNCTION pg_temp.tsql_expression(expression text) RETURNS text LANGUAGE sql IMMUTABLE AS $$
@@ -94,6 +97,22 @@ CREATE TEMP VIEW information_schema_constraint_column_usage AS
   FROM pg_constraint co JOIN pg_temp.objects o ON o.oid = co.conrelid
     JOIN pg_attribute a ON a.attrelid = co.conrelid AND a.attnum = ANY (co.conkey)
   WHERE co.contype IN ('p', 'f', 'u', 'c');
+
+CREATE TEMP VIEW information_schema_key_column_usage AS
+  SELECT pg_temp.db_name() AS constraint_catalog, o.table_schema AS constraint_schema, co.conname::text AS constraint_name,
+    pg_temp.db_name() AS table_catalog, o.table_schema, o.table_name, a.attname::text AS column_name, k.position::int AS ordinal_position
+  FROM pg_constraint co JOIN pg_temp.objects o ON o.oid = co.conrelid
+    CROSS JOIN LATERAL unnest(co.conkey) WITH ORDINALITY AS k(attnum, position)
+    JOIN pg_attribute a ON a.attrelid = co.conrelid AND a.attnum = k.attnum
+  WHERE co.contype IN ('p', 'f', 'u');
+
+CREATE TEMP VIEW information_schema_referential_constraints AS
+  SELECT pg_temp.db_name() AS constraint_catalog, o.table_schema AS constraint_schema, co.conname::text AS constraint_name,
+    pg_temp.db_name() AS unique_constraint_catalog, r.table_schema AS unique_constraint_schema, uc.conname::text AS unique_constraint_name
+  FROM pg_constraint co JOIN pg_temp.objects o ON o.oid = co.conrelid
+    JOIN pg_constraint uc ON uc.conrelid = co.confrelid AND uc.conindid = co.conindid AND uc.contype IN ('p', 'u')
+    JOIN pg_temp.objects r ON r.oid = uc.conrelid
+  WHERE co.contype = 'f';
 
 CREATE TEMP VIEW information_schema_check_constraints AS
   SELECT pg_temp.db_name() AS constraint_catalog, o.table_schema AS constraint_schema, co.conname::text AS constraint_name,

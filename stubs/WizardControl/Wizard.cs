@@ -94,7 +94,8 @@ namespace WizardControl
 		}
 
 		/// <summary>
-		/// The Next button moves on after its Click handlers have run, so that they see the page they were on.
+		/// The Next button moves on after its Click handlers have run, so that they see the page they were on;
+		/// a Finish that they disabled does not finish.
 		/// </summary>
 		class NextWizardButton : Button
 		{
@@ -116,6 +117,8 @@ namespace WizardControl
 		{
 			if (NextButton.Text == FinishText)
 			{
+				if (!NextButton.Enabled)
+					return;
 				Form form = FindForm();
 				if (form != null)
 					form.DialogResult = DialogResult.OK;

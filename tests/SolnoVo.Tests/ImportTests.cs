@@ -37,7 +37,7 @@ namespace SolnoVo.Tests
 		public void PopulateDatabaseReadsTablesViewsColumnsAndConstraints()
 		{
 			Database database = Sample.Import().Database;
-			Assert.Equal(new[] { "Customer", "OrderLine", "Product", "SalesOrder" }, database.Tables.Cast<DbTable>().Select(t => t.Name));
+			Assert.Equal(new[] { "Customer", "OrderLine", "Product", "Region", "SalesOrder" }, database.Tables.Cast<DbTable>().Select(t => t.Name));
 			Assert.Equal("CustomerOrders", database.Views[0].Name);
 			Assert.Equal(new[] { "CompanyName", "OrderID", "OrderDate" }, database.Views[0].Columns.Cast<DbViewColumn>().Select(c => c.Name));
 			Assert.Equal("datetime", database.Views[0].Columns[2].DataType);
@@ -71,6 +71,30 @@ namespace SolnoVo.Tests
 			Assert.True(line.Columns["LineNumber"].IsCheck);
 			Assert.Equal("([LineNumber] > 0)", line.Columns["LineNumber"].CheckClause);
 			Assert.False(line.Columns["OrderID"].IsIdentity);
+
+			// a table outside the default schema
+			DbTable region = database.Tables["Region"];
+			Assert.Equal("sales", region.Owner);
+			Assert.True(region.Columns["RegionID"].IsIdentity);
+			Assert.Equal("The name of the sales region", region.Columns["Name"].Description);
+		}
+
+		[Fact]
+		public void KeyAndColumnQueriesReadTheServersCatalogue()
+		{
+			DataAccess dataAccess = new DataAccess(new ConnectionStringBuilder(Sample.ConnectionString));
+			DataTable keys = dataAccess.QueryById(Sample.Database);
+			DataRow productKey = keys.Select("TABLE_NAME = 'OrderLine' AND COLUMN_NAME = 'ProductID'").Single();
+			Assert.Equal(new object[] { "Product", "ProductID" }, new[] { productKey["REFERENCED_TABLE_NAME"], productKey["REFERENCED_COLUMN_NAME"] });
+			Assert.Empty(keys.Select("TABLE_NAME = 'Customer' AND COLUMN_NAME = 'CustomerID'"));
+			Assert.Single(keys.Select("TABLE_NAME = 'Customer' AND COLUMN_NAME = 'Email'"));
+
+			DataTable columns = dataAccess.QueryFiltered(Sample.Database);
+			DataRow regionId = columns.Select("TABLE_NAME = 'Region' AND COLUMN_NAME = 'RegionID'").Single();
+			Assert.True((bool)regionId["IS_PRIMARYKEY"] && (bool)regionId["IS_IDENTITY"]);
+			DataRow lineNumber = columns.Select("TABLE_NAME = 'OrderLine' AND COLUMN_NAME = 'LineNumber'").Single();
+			Assert.True((bool)lineNumber["IS_PRIMARYKEY"] && !(bool)lineNumber["IS_IDENTITY"]);
+			Assert.False((bool)columns.Select("TABLE_NAME = 'Customer' AND COLUMN_NAME = 'Email'").Single()["IS_PRIMARYKEY"]);
 		}
 	}
 }

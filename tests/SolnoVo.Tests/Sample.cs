@@ -1,4 +1,7 @@
+using System;
+using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using SolnoVo.DbSchema;
 
 namespace SolnoVo.Tests
@@ -42,6 +45,29 @@ namespace SolnoVo.Tests
 		public static void Call(object owner, string name, params object[] arguments)
 		{
 			owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, arguments);
+		}
+
+		/// <summary>
+		/// Runs an action, closing each message box that it shows; returns how many were closed.
+		/// </summary>
+		public static int CloseMessageBoxes(Action action)
+		{
+			int closed = 0;
+			using (Timer timer = new Timer())
+			{
+				timer.Interval = 100;
+				timer.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+					{
+						box.Close();
+						closed++;
+					}
+				};
+				timer.Start();
+				action();
+			}
+			return closed;
 		}
 	}
 }

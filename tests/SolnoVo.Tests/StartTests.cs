@@ -1,6 +1,10 @@
 using System;
 using System.Collections;
 using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Text;
 using System.Windows.Forms;
 using SolnoVo.DbSchema;
 using Xunit;
@@ -9,6 +13,9 @@ namespace SolnoVo.Tests
 {
 	public class StartTests
 	{
+		[DllImport("libc")]
+		static extern int mkdir(byte[] path, int mode);
+
 		[Fact]
 		public void MainWindowJoinsTreeGridConsoleAndTemplates()
 		{
@@ -29,6 +36,14 @@ namespace SolnoVo.Tests
 				form.console.WriteLine("first");
 				form.console.WriteLine("second");
 				Assert.Equal("first\r\nsecond\r\n", form.console.Text);
+
+				// a subfolder that cannot be read (its name is not UTF-8) leaves the rest of the tree
+				string folder = Path.Combine(Path.GetTempPath(), "solnovo-templates");
+				Directory.CreateDirectory(folder);
+				File.WriteAllText(Path.Combine(folder, "Entity.tpl"), "");
+				mkdir(Encoding.GetEncoding("iso-8859-1").GetBytes(Path.Combine(folder, "Sch\u00e9mas") + "\0"), Convert.ToInt32("755", 8));
+				Assert.True(Sample.CloseMessageBoxes(() => form.templateTree.SetRootPath(folder)) > 0);
+				Assert.Contains("Entity.tpl", form.templateTree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
 			}
 		}
 
@@ -59,6 +74,12 @@ namespace SolnoVo.Tests
 				wizard.BackButton.PerformClick();
 				Assert.Equal("&Next >", wizard.NextButton.Text);
 				wizard.NextButton.PerformClick();
+				// a location that cannot be created keeps the wizard open, with no project
+				dialog.locationBox.Text = Path.Combine(typeof(StartTests).Assembly.Location, "project");
+				Assert.True(Sample.CloseMessageBoxes(() => wizard.NextButton.PerformClick()) > 0);
+				Assert.Equal(DialogResult.None, dialog.DialogResult);
+				Assert.Null(dialog.WizardProject.Setting);
+				dialog.locationBox.Text = location;
 				wizard.NextButton.PerformClick();
 				Assert.Equal(DialogResult.OK, dialog.DialogResult);
 				Assert.Equal(System.IO.Path.Combine(location, "SampleShop.trproj"), dialog.WizardProject.Setting.FilePath);

@@ -144,11 +144,12 @@ namespace SolnoVo
                         e.Bounds.Location.Y + xMargins[e.Index]), 
 					new Size(e.Bounds.Width, margins[e.Index])));
 
-				e.Graphics.DrawString(textItems[e.Index], 
-					new Font(Font, FontStyle.Bold), 
-					Brushes.Black, 
-					new RectangleF(e.Bounds.Location, 
-					new Size(e.Bounds.Width, xMargins[e.Index])));
+				using (Font boldFont = new Font(Font, FontStyle.Bold))
+					e.Graphics.DrawString(textItems[e.Index], 
+						boldFont, 
+						Brushes.Black, 
+						new RectangleF(e.Bounds.Location, 
+						new Size(e.Bounds.Width, xMargins[e.Index])));
 				
 				e.DrawFocusRectangle();
 			}

@@ -161,9 +161,9 @@ namespace SolnoVo
 				if (outputPathBox.Text.Trim() == string.Empty)
 				{
 					if (
-						outputPathBox.Text.EndsWith(@"\"))
+						folderBrowser.SelectedPath.EndsWith(Path.DirectorySeparatorChar.ToString()))
 						outputPathBox.Text = 
-							folderBrowser.SelectedPath + Path.DirectorySeparatorChar;
+							folderBrowser.SelectedPath;
 					else
 						outputPathBox.Text = 
 							folderBrowser.SelectedPath + Path.DirectorySeparatorChar;
@@ -257,6 +257,8 @@ namespace SolnoVo
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.Message, "SolnoVo", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    wizard.EnableNextButton(false);
+                    return;
                 }
 
                 thisWizardProject.Setting = projectSetting;

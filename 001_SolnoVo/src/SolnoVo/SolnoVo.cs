@@ -134,10 +134,10 @@ namespace SolnoVo {
             document.AppendChild(declaration);
             XmlElement root = document.CreateElement(StringTable.ॵ("", 795526280));
             XmlAttribute nameAttribute = document.CreateAttribute(StringTable.ॵ("", 1142102113));
-            nameAttribute.Value = setting.Name;
+            nameAttribute.Value = setting?.Name;
             root.Attributes.Append(nameAttribute);
             XmlAttribute guidAttribute = document.CreateAttribute(StringTable.ॵ("", 1440999085));
-            guidAttribute.Value = setting.Guid;
+            guidAttribute.Value = setting?.Guid;
             root.Attributes.Append(guidAttribute);
             document.AppendChild(root);
             if ((setting != null)) {

@@ -34,6 +34,7 @@ namespace SolnoVo
 		{
 			splashOb.IsClosing = true;
 			splashThread.Join();
+			ReleaseSplash();
 		}
 
 		static void ReleaseSplash()

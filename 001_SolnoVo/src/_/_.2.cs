@@ -99,6 +99,8 @@ namespace SolnoVo
             }
             set
             {
+                if (sourceImage != null)
+                    sourceImage.UnlockBits(bitmapData);
                 sourceImage = value;
 
                 imageHeight = sourceImage.Height;

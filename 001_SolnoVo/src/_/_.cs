@@ -62,7 +62,7 @@ namespace SolnoVo
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, string.Intern(StringTable.ॵ("\u0000", 1888624401)), MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                base.Nodes.Clear();
+                parentNode.Nodes.Clear();
             }
         }
         // when the node is collapsed, set the image to match

@@ -595,17 +595,19 @@ namespace SolnoVo
 		private static void ExtractResource(string resourceName, string targetDirectory)
 		{
 			Assembly assembly = Assembly.GetExecutingAssembly();
-			Stream source = assembly.GetManifestResourceStream(StringLookup.Get("", 1803679560) + resourceName);
-			Stream target = File.Create(Path.Combine(targetDirectory, resourceName));
-			long length = source.Length;
-			if (length < int.MaxValue)
+			using (Stream source = assembly.GetManifestResourceStream(StringLookup.Get("", 1803679560) + resourceName))
+			using (Stream target = File.Create(Path.Combine(targetDirectory, resourceName)))
 			{
-				byte[] buffer = new byte[length];
-				source.Read(buffer, 0, (int)length);
-				target.Write(buffer, 0, (int)length);
+				long length = source.Length;
+				if (length < int.MaxValue)
+				{
+					byte[] buffer = new byte[length];
+					source.Read(buffer, 0, (int)length);
+					target.Write(buffer, 0, (int)length);
+				}
+				source.Close();
+				target.Close();
 			}
-			source.Close();
-			target.Close();
 		}
 
 		private void WriteToFile(string path, string value)

@@ -85,12 +85,12 @@ namespace SolnoVo
                                 .Append(" COALESCE(c.COLUMN_DEFAULT, '') AS COLUMN_DEFAULT, ")
                                 .Append(" COALESCE(CAST(ep.value AS nvarchar(4000)), '') AS DESCRIPTION, ")
                                 .Append(" CASE WHEN c.IS_NULLABLE = 'NO' THEN 0 ELSE 1 END AS IS_NULLABLE, ")
-                                .Append(" COALESCE(COLUMNPROPERTY(OBJECT_ID(c.TABLE_NAME), c.COLUMN_NAME, 'IsComputed'), 0) AS IS_COMPUTED, ")
-                                .Append(" COALESCE(COLUMNPROPERTY(OBJECT_ID(c.TABLE_NAME), c.COLUMN_NAME, 'IsIdentity'), 0) AS IS_IDENTITY ")
+                                .Append(" COALESCE(COLUMNPROPERTY(OBJECT_ID(CONCAT(QUOTENAME(c.TABLE_SCHEMA), '.', QUOTENAME(c.TABLE_NAME))), c.COLUMN_NAME, 'IsComputed'), 0) AS IS_COMPUTED, ")
+                                .Append(" COALESCE(COLUMNPROPERTY(OBJECT_ID(CONCAT(QUOTENAME(c.TABLE_SCHEMA), '.', QUOTENAME(c.TABLE_NAME))), c.COLUMN_NAME, 'IsIdentity'), 0) AS IS_IDENTITY ")
                                 .Append(" FROM INFORMATION_SCHEMA.COLUMNS c INNER JOIN INFORMATION_SCHEMA.TABLES t ")
                                 .Append(" ON t.TABLE_SCHEMA = c.TABLE_SCHEMA AND t.TABLE_NAME = c.TABLE_NAME AND t.TABLE_TYPE = 'BASE TABLE' ")
-                                .Append(" LEFT JOIN sys.extended_properties ep ON ep.major_id = OBJECT_ID(c.TABLE_NAME) ")
-                                .Append(" AND ep.minor_id = COLUMNPROPERTY(OBJECT_ID(c.TABLE_NAME), c.COLUMN_NAME, 'ColumnId') AND ep.name = 'MS_Description' ")
+                                .Append(" LEFT JOIN sys.extended_properties ep ON ep.major_id = OBJECT_ID(CONCAT(QUOTENAME(c.TABLE_SCHEMA), '.', QUOTENAME(c.TABLE_NAME))) ")
+                                .Append(" AND ep.minor_id = COLUMNPROPERTY(OBJECT_ID(CONCAT(QUOTENAME(c.TABLE_SCHEMA), '.', QUOTENAME(c.TABLE_NAME))), c.COLUMN_NAME, 'ColumnId') AND ep.name = 'MS_Description' ")
                                 .Append(" ORDER BY c.TABLE_NAME, c.ORDINAL_POSITION ");
 
             DataSet data = QueryExecutor.ExecuteDataset(connection, CommandType.Text, qBuilder.ToString());
@@ -101,12 +101,16 @@ namespace SolnoVo
         {
             StringBuilder qBuilder = new StringBuilder();
             qBuilder.Append("SELECT ")
-                .Append(" TABLE_NAME, ")
-                .Append(" COLUMN_NAME, ")
-                .Append(" REFERENCED_TABLE_NAME, ")
-                .Append(" REFERENCED_COLUMN_NAME ")
-                .Append(" FROM information_schema.KEY_COLUMN_USAGE ")
-                .Append(" WHERE CONSTRAINT_NAME != 'PRIMARY' AND TABLE_SCHEMA = @DATABASE_NAME");
+                .Append(" u.TABLE_NAME, ")
+                .Append(" u.COLUMN_NAME, ")
+                .Append(" r.TABLE_NAME AS REFERENCED_TABLE_NAME, ")
+                .Append(" r.COLUMN_NAME AS REFERENCED_COLUMN_NAME ")
+                .Append(" FROM information_schema.KEY_COLUMN_USAGE u ")
+                .Append(" INNER JOIN INFORMATION_SCHEMA.TABLE_CONSTRAINTS tc ON tc.CONSTRAINT_SCHEMA = u.CONSTRAINT_SCHEMA AND tc.CONSTRAINT_NAME = u.CONSTRAINT_NAME ")
+                .Append(" LEFT JOIN INFORMATION_SCHEMA.REFERENTIAL_CONSTRAINTS rc ON rc.CONSTRAINT_SCHEMA = u.CONSTRAINT_SCHEMA AND rc.CONSTRAINT_NAME = u.CONSTRAINT_NAME ")
+                .Append(" LEFT JOIN INFORMATION_SCHEMA.KEY_COLUMN_USAGE r ON r.CONSTRAINT_SCHEMA = rc.UNIQUE_CONSTRAINT_SCHEMA ")
+                .Append(" AND r.CONSTRAINT_NAME = rc.UNIQUE_CONSTRAINT_NAME AND r.ORDINAL_POSITION = u.ORDINAL_POSITION ")
+                .Append(" WHERE tc.CONSTRAINT_TYPE <> 'PRIMARY KEY' AND u.TABLE_CATALOG = @DATABASE_NAME");
 
             SqlParameter[] parameters = new SqlParameter[]{
                             new SqlParameter("@DATABASE_NAME", SqlDbType.VarChar, 250)
@@ -143,14 +147,16 @@ namespace SolnoVo
                     .Append(" CASE ")
                     .Append(" WHEN IS_NULLABLE = 'NO' THEN 0 ELSE 1 END AS IS_NULLABLE, ")
                     .Append(" CASE ")
-                    .Append(" WHEN COLUMN_KEY ='PRI' THEN cast(1 as bit) ELSE cast(0 as bit) END AS IS_PRIMARYKEY,")
+                    .Append(" WHEN EXISTS (SELECT 1 FROM INFORMATION_SCHEMA.TABLE_CONSTRAINTS tc INNER JOIN INFORMATION_SCHEMA.KEY_COLUMN_USAGE u ")
+                    .Append(" ON u.CONSTRAINT_SCHEMA = tc.CONSTRAINT_SCHEMA AND u.CONSTRAINT_NAME = tc.CONSTRAINT_NAME WHERE tc.CONSTRAINT_TYPE = 'PRIMARY KEY' ")
+                    .Append(" AND u.TABLE_SCHEMA = c.TABLE_SCHEMA AND u.TABLE_NAME = c.TABLE_NAME AND u.COLUMN_NAME = c.COLUMN_NAME) THEN cast(1 as bit) ELSE cast(0 as bit) END AS IS_PRIMARYKEY,")
                     .Append(" CASE ")
-                    .Append(" WHEN EXTRA = 'auto_increment' THEN cast(1 as bit) ELSE cast(0 as bit) END AS IS_IDENTITY,")
+                    .Append(" WHEN COLUMNPROPERTY(OBJECT_ID(CONCAT(QUOTENAME(c.TABLE_SCHEMA), '.', QUOTENAME(c.TABLE_NAME))), c.COLUMN_NAME, 'IsIdentity') = 1 THEN cast(1 as bit) ELSE cast(0 as bit) END AS IS_IDENTITY,")
                     .Append(" COLUMN_DEFAULT,")
                     .Append(" NUMERIC_SCALE,")
                     .Append(" cast(0 as bit) AS IS_CALCULATED ");
             qBuilder.Append(" FROM information_schema.COLUMNS c ");
-            qBuilder.Append(" WHERE c.TABLE_SCHEMA= @DATABASE_NAME");
+            qBuilder.Append(" WHERE c.TABLE_CATALOG= @DATABASE_NAME");
 
             SqlParameter[] parameters = new SqlParameter[]{
                             new SqlParameter("@DATABASE_NAME", SqlDbType.VarChar, 250)
