@@ -605,8 +605,6 @@ namespace SolnoVo
 					source.Read(buffer, 0, (int)length);
 					target.Write(buffer, 0, (int)length);
 				}
-				source.Close();
-				target.Close();
 			}
 		}
 
