@@ -27,7 +27,7 @@ namespace SolnoVo
 		public MainForm()
 		{
 			InitializeComponent();
-			templateTree.SetRootPath(Path.Combine(BasePath, StringTable.ॵ("", 1345004635)));
+			templateTree.SetRootPath(Path.Combine(BasePath, StringTable.Get("", 1345004635)));
 		}
 
 		/// <summary>
@@ -86,7 +86,7 @@ namespace SolnoVo
 			help.MenuItems.Add(new MenuItem("&About SolnoVo...", delegate { new AboutForm(this).ShowDialog(this); }));
 			Menu = mainMenu;
 
-			Text = StringTable.ॵ("", 1888624401);
+			Text = StringTable.Get("", 1888624401);
 			ClientSize = new System.Drawing.Size(1000, 700);
 			StartPosition = FormStartPosition.CenterScreen;
 		}
@@ -98,7 +98,7 @@ namespace SolnoVo
 		{
 			project = shown;
 			schema.Load(project);
-			Text = StringTable.ॵ("", 1888624401) + " - " + project.Setting.Name;
+			Text = StringTable.Get("", 1888624401) + " - " + project.Setting.Name;
 		}
 
 		/// <summary>
@@ -118,7 +118,7 @@ namespace SolnoVo
 				}
 				catch (Exception ex)
 				{
-					MessageBox.Show(this, ex.Message, StringTable.ॵ("", 1888624401), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					MessageBox.Show(this, ex.Message, StringTable.Get("", 1888624401), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					return;
 				}
 				finally
@@ -178,7 +178,7 @@ namespace SolnoVo
 			}
 			catch (Exception ex)
 			{
-				MessageBox.Show(this, ex.Message, StringTable.ॵ("", 1888624401), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				MessageBox.Show(this, ex.Message, StringTable.Get("", 1888624401), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			}
 		}
 

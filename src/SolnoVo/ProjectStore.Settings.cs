@@ -19,13 +19,13 @@ namespace SolnoVo
 		private void di(XmlElement root, Project project)
 		{
 			ProjectSetting setting = new ProjectSetting();
-			setting.Name = root.GetAttribute(StringTable.ॵ("", 1142102113));
-			setting.Guid = root.GetAttribute(StringTable.ॵ("", 1440999085));
-			foreach (XmlElement element in root.SelectNodes(StringTable.ॵ("", 1615622874) + "/" + StringTable.ॵ("", 69768105)))
+			setting.Name = root.GetAttribute(StringTable.Get("", 1142102113));
+			setting.Guid = root.GetAttribute(StringTable.Get("", 1440999085));
+			foreach (XmlElement element in root.SelectNodes(StringTable.Get("", 1615622874) + "/" + StringTable.Get("", 69768105)))
 			{
-				string name = element.GetAttribute(StringTable.ॵ("", 942986433));
-				string value = element.GetAttribute(StringTable.ॵ("", 844859877));
-				if (name == StringTable.ॵ("", 1428650980))
+				string name = element.GetAttribute(StringTable.Get("", 942986433));
+				string value = element.GetAttribute(StringTable.Get("", 844859877));
+				if (name == StringTable.Get("", 1428650980))
 					value = ConnectionStringCipher.ॲ(value, ConnectionStringCipher.ॺ.ॼ);
 				PropertyInfo property = typeof(ProjectSetting).GetProperty(name);
 				property.SetValue(setting, TypeDescriptor.GetConverter(property.PropertyType).ConvertFromInvariantString(value), null);

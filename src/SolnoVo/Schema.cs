@@ -60,9 +60,9 @@ namespace SolnoVo {
 		setting.Nodes.Add(treeNode);
 
 		// add the folders for tables and views
-		Item tablesItem = new Item(string.Intern(StringTable.ॵ("", 1499180940)), 2, 2, SchemaType.Tables, db.Tables);
+		Item tablesItem = new Item(string.Intern(StringTable.Get("", 1499180940)), 2, 2, SchemaType.Tables, db.Tables);
 		treeNode.Nodes.Add(tablesItem);
-		Item viewsItem = new Item(string.Intern(StringTable.ॵ("", 1432214357)), 3, 3, SchemaType.Views, db.Views);
+		Item viewsItem = new Item(string.Intern(StringTable.Get("", 1432214357)), 3, 3, SchemaType.Views, db.Views);
 		treeNode.Nodes.Add(viewsItem);
 
 		// walk the tables of the database, then walk the columns
@@ -154,7 +154,7 @@ namespace SolnoVo {
  			Type type = typeof(Schema);
 			schemaIcons = new ImageList(components);
 			schemaIcons.ImageSize = new System.Drawing.Size(16, 16);
-			schemaIcons.ImageStream = (System.Windows.Forms.ImageListStreamer)(new System.Resources.ResourceManager(type).GetObject(string.Intern(StringTable.ॵ("", 1411402049))));
+			schemaIcons.ImageStream = (System.Windows.Forms.ImageListStreamer)(new System.Resources.ResourceManager(type).GetObject(string.Intern(StringTable.Get("", 1411402049))));
 			schemaIcons.TransparentColor = System.Drawing.Color.Transparent;
 			this.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.ImageIndex = 0;

@@ -433,7 +433,7 @@ namespace SolnoVo
 		/// <summary>
 		/// Gets the string of the given id.
 		/// </summary>
-		public static string ॵ(string unused, int id)
+		public static string Get(string unused, int id)
 		{
 			return strings[id];
 		}
@@ -446,7 +446,7 @@ namespace SolnoVo
 	{
 		public static string Get(string unused, int id)
 		{
-			return StringTable.ॵ(unused, id);
+			return StringTable.Get(unused, id);
 		}
 	}
 }
