@@ -13,12 +13,12 @@ namespace SolnoVo
 		/// <summary>
 		/// The direction of the cipher.
 		/// </summary>
-		public enum ॺ
+		public enum Direction
 		{
 			/// <summary>Encrypts.</summary>
-			ॻ,
+			Encrypt,
 			/// <summary>Decrypts.</summary>
-			ॼ
+			Decrypt
 		}
 
 		static readonly byte[] salt = Encoding.ASCII.GetBytes("SolnoVo.trproj");
@@ -26,7 +26,7 @@ namespace SolnoVo
 		/// <summary>
 		/// Encrypts plain text to Base64 text, or decrypts what it encrypted.
 		/// </summary>
-		public static string ॲ(string text, ॺ direction)
+		public static string Transform(string text, Direction direction)
 		{
 			if (string.IsNullOrEmpty(text))
 				return string.Empty;
@@ -35,10 +35,10 @@ namespace SolnoVo
 			{
 				aes.Key = key.GetBytes(32);
 				aes.IV = key.GetBytes(16);
-				ICryptoTransform transform = direction == ॺ.ॻ ? aes.CreateEncryptor() : aes.CreateDecryptor();
-				byte[] input = direction == ॺ.ॻ ? Encoding.UTF8.GetBytes(text) : Convert.FromBase64String(text);
+				ICryptoTransform transform = direction == Direction.Encrypt ? aes.CreateEncryptor() : aes.CreateDecryptor();
+				byte[] input = direction == Direction.Encrypt ? Encoding.UTF8.GetBytes(text) : Convert.FromBase64String(text);
 				byte[] output = transform.TransformFinalBlock(input, 0, input.Length);
-				return direction == ॺ.ॻ ? Convert.ToBase64String(output) : Encoding.UTF8.GetString(output);
+				return direction == Direction.Encrypt ? Convert.ToBase64String(output) : Encoding.UTF8.GetString(output);
 			}
 		}
 	}

@@ -26,7 +26,7 @@ namespace SolnoVo
 				string name = element.GetAttribute(StringTable.Get("", 942986433));
 				string value = element.GetAttribute(StringTable.Get("", 844859877));
 				if (name == StringTable.Get("", 1428650980))
-					value = ConnectionStringCipher.ॲ(value, ConnectionStringCipher.ॺ.ॼ);
+					value = ConnectionStringCipher.Transform(value, ConnectionStringCipher.Direction.Decrypt);
 				PropertyInfo property = typeof(ProjectSetting).GetProperty(name);
 				property.SetValue(setting, TypeDescriptor.GetConverter(property.PropertyType).ConvertFromInvariantString(value), null);
 			}

@@ -153,7 +153,7 @@ namespace SolnoVo {
         
         private void WriteSettings(ProjectSetting setting, XmlDocument document, XmlElement parent) {
             XmlElement element = document.CreateElement(StringTable.Get("", 1615622874));
-            string connectionString = ConnectionStringCipher.ॲ(setting.ConnectionString, ConnectionStringCipher.ॺ.ॻ);
+            string connectionString = ConnectionStringCipher.Transform(setting.ConnectionString, ConnectionStringCipher.Direction.Encrypt);
             this.WriteSetting(document, element, StringTable.Get("", 1428650980), connectionString);
             this.WriteSetting(document, element, StringTable.Get("", 824615646), setting.SPPrefix);
             this.WriteSetting(document, element, StringTable.Get("", 179892874), setting.DALVariableName);

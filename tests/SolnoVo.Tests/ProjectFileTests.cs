@@ -42,10 +42,10 @@ namespace SolnoVo.Tests
 		[Fact]
 		public void CipherHidesAndRestoresTheConnectionString()
 		{
-			string encrypted = ConnectionStringCipher.ॲ(Sample.ConnectionString, ConnectionStringCipher.ॺ.ॻ);
+			string encrypted = ConnectionStringCipher.Transform(Sample.ConnectionString, ConnectionStringCipher.Direction.Encrypt);
 			Assert.NotEqual(Sample.ConnectionString, encrypted);
 			Assert.DoesNotContain(Sample.Password, encrypted);
-			Assert.Equal(Sample.ConnectionString, ConnectionStringCipher.ॲ(encrypted, ConnectionStringCipher.ॺ.ॼ));
+			Assert.Equal(Sample.ConnectionString, ConnectionStringCipher.Transform(encrypted, ConnectionStringCipher.Direction.Decrypt));
 		}
 	}
 }
