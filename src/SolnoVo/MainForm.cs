@@ -114,7 +114,7 @@ namespace SolnoVo
 				try
 				{
 					Cursor = Cursors.WaitCursor;
-					store.PopulateDatabase(imported.Database, imported.Setting.ConnectionString, new ӡ(console.WriteLine));
+					store.PopulateDatabase(imported.Database, imported.Setting.ConnectionString, new ProgressHandler(console.WriteLine));
 				}
 				catch (Exception ex)
 				{

@@ -9,14 +9,14 @@ namespace SolnoVo
 	/// <summary>
 	/// Receives the progress messages of a long running task.
 	/// </summary>
-	public delegate void ӡ(string message);
+	public delegate void ProgressHandler(string message);
 
 	public partial class ProjectStore
 	{
 		/// <summary>
 		/// Reads the project's name, guid and settings, as WriteSettings wrote them, into the project.
 		/// </summary>
-		private void di(XmlElement root, Project project)
+		private void ReadSettings(XmlElement root, Project project)
 		{
 			ProjectSetting setting = new ProjectSetting();
 			setting.Name = root.GetAttribute(StringTable.Get("", 1142102113));

@@ -8,7 +8,7 @@ namespace SolnoVo {
     
     public partial class ProjectStore {
         
-        public Database PopulateDatabase(Database database, string connectionString, ӡ progress) {
+        public Database PopulateDatabase(Database database, string connectionString, ProgressHandler progress) {
             ConnectionStringBuilder builder = new ConnectionStringBuilder(connectionString);
             DataAccess dataAccess = new DataAccess(builder);
             database.Tables = this.LoadTables(dataAccess);
@@ -310,7 +310,7 @@ namespace SolnoVo {
             document.Load(path);
             XmlElement root = document.DocumentElement;
             Project project = new Project();
-            this.di(root, project);
+            this.ReadSettings(root, project);
             this.ReadDatabase(root, project);
             return project;
         }
