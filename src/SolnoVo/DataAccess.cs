@@ -24,14 +24,14 @@ namespace SolnoVo
 
         #region DataTable Selectors
 
-        public DataTable QueryDefault()
+        public DataTable SelectDatabases()
         {
             string strSQL = "Exec sp_databases";
             DataSet data = QueryExecutor.ExecuteDataset(connection, CommandType.Text, strSQL);
             return data.Tables[0];
         }
 
-        public DataTable QueryBuilt()
+        public DataTable SelectDatabaseNames()
         {
             StringBuilder qBuilder = new StringBuilder();
             qBuilder.Append("SELECT ").Append(" name AS DATABASE_NAME ")
@@ -41,7 +41,7 @@ namespace SolnoVo
             return data.Tables[0];
         }
 
-        public DataTable QueryWithPrefix()
+        public DataTable SelectSchemas()
         {
             StringBuilder qBuilder = new StringBuilder();
             qBuilder.Append("SELECT ").Append(" schema_name AS DATABASE_NAME ")
@@ -51,7 +51,7 @@ namespace SolnoVo
             return data.Tables[0];
         }
 
-        public DataTable QueryByParameter(string databaseName)
+        public DataTable SelectPrimaryKeys(string databaseName)
         {
             StringBuilder qBuilder = new StringBuilder();
             StringBuilder builder = qBuilder.Append("SELECT ").Append(" u.TABLE_NAME, ")
@@ -75,7 +75,7 @@ namespace SolnoVo
             return data.Tables[0];
         }
 
-        public DataTable QueryWithBuilder()
+        public DataTable SelectTableColumns()
         {
             StringBuilder qBuilder = new StringBuilder();
             qBuilder.Append("SELECT ")
@@ -97,7 +97,7 @@ namespace SolnoVo
             return data.Tables[0];
         }
 
-        public DataTable QueryById(string databaseName)
+        public DataTable SelectForeignKeys(string databaseName)
         {
             StringBuilder qBuilder = new StringBuilder();
             qBuilder.Append("SELECT ")
@@ -120,7 +120,7 @@ namespace SolnoVo
             return data.Tables[0];
         }
 
-        public DataTable QueryAll()
+        public DataTable SelectViewColumns()
         {
             StringBuilder qBuilder = new StringBuilder();
             qBuilder.Append("SELECT ")
@@ -135,7 +135,7 @@ namespace SolnoVo
             return data.Tables[0];
         }
 
-        public DataTable QueryFiltered(string databaseName)
+        public DataTable SelectColumns(string databaseName)
         {
             StringBuilder qBuilder = new StringBuilder();
             qBuilder.Append("SELECT ")
@@ -166,7 +166,7 @@ namespace SolnoVo
             return data.Tables[0];
         }
 
-        public DataTable QueryJoined()
+        public DataTable SelectConstraints()
         {
             StringBuilder qBuilder = new StringBuilder();
             qBuilder.Append("SELECT ").Append(" tc.TABLE_NAME, ")
@@ -181,7 +181,7 @@ namespace SolnoVo
             return data.Tables[0];
         }
 
-        public DataTable QueryFirstTable()
+        public DataTable SelectCheckConstraints()
         {
             StringBuilder qBuilder = new StringBuilder();
             StringBuilder builder = qBuilder.Append("SELECT ").Append(" CONSTRAINT_NAME, CHECK_CLAUSE ");

@@ -17,9 +17,9 @@ namespace SolnoVo {
         }
         
         private DbTables LoadTables(DataAccess dataAccess) {
-            DataTable columnRows = dataAccess.QueryWithBuilder();
-            DataTable constraintRows = dataAccess.QueryJoined();
-            DataTable checkRows = dataAccess.QueryFirstTable();
+            DataTable columnRows = dataAccess.SelectTableColumns();
+            DataTable constraintRows = dataAccess.SelectConstraints();
+            DataTable checkRows = dataAccess.SelectCheckConstraints();
             DbTable table = null;
             DbTables tables = new DbTables();
             DbTableColumn column = null;
@@ -61,7 +61,7 @@ namespace SolnoVo {
         }
         
         private DbViews LoadViews(DataAccess dataAccess) {
-            DataTable rows = dataAccess.QueryAll();
+            DataTable rows = dataAccess.SelectViewColumns();
             DbView view = null;
             DbViews views = new DbViews();
             DbViewColumn column = null;

@@ -73,7 +73,7 @@ namespace SolnoVo
                         new ConnectionStringBuilder(serverBox.Text.Trim(), "master",
                             userNameBox.Text.Trim(), passwordBox.Text.Trim()));
                 databaseComboBox.Items.Clear();
-                DataTable table = dataAccess.QueryDefault();
+                DataTable table = dataAccess.SelectDatabases();
                 foreach (DataRow row in table.Rows)
                     databaseComboBox.Items.Add(row["DATABASE_NAME"].ToString());
                 modifiedFlag = false;

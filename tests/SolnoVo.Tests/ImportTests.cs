@@ -29,7 +29,7 @@ namespace SolnoVo.Tests
 		public void WrongPasswordIsRefused()
 		{
 			DataAccess dataAccess = new DataAccess(new ConnectionStringBuilder(Sample.Server, "master", Sample.User, "wrong"));
-			SqlException refusal = Assert.Throws<SqlException>(() => dataAccess.QueryDefault());
+			SqlException refusal = Assert.Throws<SqlException>(() => dataAccess.SelectDatabases());
 			Assert.Contains("Login failed for user 'sample'", refusal.Message);
 		}
 
@@ -83,13 +83,13 @@ namespace SolnoVo.Tests
 		public void KeyAndColumnQueriesReadTheServersCatalogue()
 		{
 			DataAccess dataAccess = new DataAccess(new ConnectionStringBuilder(Sample.ConnectionString));
-			DataTable keys = dataAccess.QueryById(Sample.Database);
+			DataTable keys = dataAccess.SelectForeignKeys(Sample.Database);
 			DataRow productKey = keys.Select("TABLE_NAME = 'OrderLine' AND COLUMN_NAME = 'ProductID'").Single();
 			Assert.Equal(new object[] { "Product", "ProductID" }, new[] { productKey["REFERENCED_TABLE_NAME"], productKey["REFERENCED_COLUMN_NAME"] });
 			Assert.Empty(keys.Select("TABLE_NAME = 'Customer' AND COLUMN_NAME = 'CustomerID'"));
 			Assert.Single(keys.Select("TABLE_NAME = 'Customer' AND COLUMN_NAME = 'Email'"));
 
-			DataTable columns = dataAccess.QueryFiltered(Sample.Database);
+			DataTable columns = dataAccess.SelectColumns(Sample.Database);
 			DataRow regionId = columns.Select("TABLE_NAME = 'Region' AND COLUMN_NAME = 'RegionID'").Single();
 			Assert.True((bool)regionId["IS_PRIMARYKEY"] && (bool)regionId["IS_IDENTITY"]);
 			DataRow lineNumber = columns.Select("TABLE_NAME = 'OrderLine' AND COLUMN_NAME = 'LineNumber'").Single();
