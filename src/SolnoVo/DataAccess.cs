@@ -54,7 +54,7 @@ namespace SolnoVo
         public DataTable SelectPrimaryKeys(string databaseName)
         {
             StringBuilder qBuilder = new StringBuilder();
-            StringBuilder builder = qBuilder.Append("SELECT ").Append(" u.TABLE_NAME, ")
+            qBuilder.Append("SELECT ").Append(" u.TABLE_NAME, ")
                             .Append(" u.COLUMN_NAME, ")
                             .Append(" tc.CONSTRAINT_TYPE, ")
                             .Append(" tc.CONSTRAINT_NAME, ")
@@ -184,8 +184,8 @@ namespace SolnoVo
         public DataTable SelectCheckConstraints()
         {
             StringBuilder qBuilder = new StringBuilder();
-            StringBuilder builder = qBuilder.Append("SELECT ").Append(" CONSTRAINT_NAME, CHECK_CLAUSE ");
-            builder.Append(" FROM INFORMATION_SCHEMA.CHECK_CONSTRAINTS ");
+            qBuilder.Append("SELECT ").Append(" CONSTRAINT_NAME, CHECK_CLAUSE ");
+            qBuilder.Append(" FROM INFORMATION_SCHEMA.CHECK_CONSTRAINTS ");
 
             DataSet data = QueryExecutor.ExecuteDataset(connection, CommandType.Text, qBuilder.ToString());
             return data.Tables[0];

@@ -20,9 +20,9 @@ namespace SolnoVo
         {
             base.BeginUpdate();
             base.Nodes.Clear();
-            TreeNode rootNode = new TreeNode(string.Intern(StringTable.Get("\u0000", 1345004635)), 0, 0);
+            TreeNode rootNode = new TreeNode(StringTable.Get("\u0000", 1345004635), 0, 0);
             rootNode.Tag = rootPath;
-            int rootIndex = base.Nodes.Add(rootNode);
+            base.Nodes.Add(rootNode);
             this.PopulateNode(rootNode);
             rootNode.Expand();
             base.EndUpdate();
@@ -38,7 +38,7 @@ namespace SolnoVo
                 DirectoryInfo directory = new DirectoryInfo(path);
 				foreach (DirectoryInfo subDirectory in directory.GetDirectories())
 				{
-					if (subDirectory.Name.ToLower() != string.Intern(StringTable.Get("\u0000", 962045634)))
+					if (subDirectory.Name.ToLower() != StringTable.Get("\u0000", 962045634))
 					{
 						TreeNode directoryNode = new TreeNode(subDirectory.Name, 0, 0);
 						directoryNode.Tag = subDirectory.FullName;
@@ -50,7 +50,7 @@ namespace SolnoVo
                 // add files in this directory
                 foreach (FileInfo file in directory.GetFiles())
                 {
-                    if (file.Extension.ToLower() == string.Intern(StringTable.Get("\u0000", 2071973697)))
+                    if (file.Extension.ToLower() == StringTable.Get("\u0000", 2071973697))
                     {
                         TreeNode fileNode = new TreeNode(file.Name, 2, 2);
                         fileNode.Tag = file.FullName;
@@ -61,7 +61,7 @@ namespace SolnoVo
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message, string.Intern(StringTable.Get("\u0000", 1888624401)), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(ex.Message, StringTable.Get("\u0000", 1888624401), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 parentNode.Nodes.Clear();
             }
         }
@@ -100,7 +100,7 @@ namespace SolnoVo
             System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(FileTreeView));
             this.imageList = new System.Windows.Forms.ImageList(this.components);
             this.imageList.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
-            this.imageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject(string.Intern(StringTable.Get("\u0000", 1409806639)))));
+            this.imageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject(StringTable.Get("\u0000", 1409806639))));
             this.imageList.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList.ImageSize = new System.Drawing.Size(16, 16);
             this.Dock = System.Windows.Forms.DockStyle.Fill;

@@ -83,8 +83,8 @@ namespace SolnoVo
             switch (e.Button)
             {
                 case System.Windows.Forms.MouseButtons.Left:
-                    int x = (int)((double)(e.X) / (double)(base.ClientRectangle.Width) * (double)(bufferWidth));
-                    int y = (int)((double)(e.Y) / (double)(base.ClientRectangle.Height) * (double)(bufferHeight));
+                    int x = (int)((double)e.X / base.ClientRectangle.Width * bufferWidth);
+                    int y = (int)((double)e.Y / base.ClientRectangle.Height * bufferHeight);
 
                     AddRipple(x, y, 200);
                     break;

@@ -31,8 +31,7 @@ namespace SolnoVo
 			DateTime startTime = DateTime.Now;
 			GC.Collect();
 
-			Project project = dbProject;
-			ProjectSetting setting = project.Setting;
+			ProjectSetting setting = dbProject.Setting;
 			DbSchema.Database database = dbProject.Database;
 			bool csharp;
 			string templateName;
@@ -171,7 +170,7 @@ namespace SolnoVo
 			foreach (DbTable table in database.AvailableTables)
 			{
 				variables = new Hashtable();
-				variables.Add(StringLookup.Get("", 1030352310), project.Setting);
+				variables.Add(StringLookup.Get("", 1030352310), setting);
 				variables.Add(StringLookup.Get("", 1717113059), table);
 				output = this.RenderTemplate(ref engine, workingTemplate, variables);
 				if (csharp)
@@ -226,7 +225,7 @@ namespace SolnoVo
 			foreach (DbTable table in database.AvailableTables)
 			{
 				variables = new Hashtable();
-				variables.Add(StringLookup.Get("", 2057150794), project.Setting);
+				variables.Add(StringLookup.Get("", 2057150794), setting);
 				variables.Add(StringLookup.Get("", 2006438993), table);
 				output = this.RenderTemplate(ref engine, workingTemplate, variables);
 				if (csharp)
@@ -387,7 +386,7 @@ namespace SolnoVo
 				foreach (DbTable table in database.AvailableTables)
 				{
 					variables = new Hashtable();
-					variables.Add(StringLookup.Get("", 952401104), project.Setting);
+					variables.Add(StringLookup.Get("", 952401104), setting);
 					variables.Add(StringLookup.Get("", 792180315), table);
 					output = this.RenderTemplate(ref engine, workingTemplate, variables);
 					if (csharp)
@@ -419,7 +418,7 @@ namespace SolnoVo
 				foreach (DbTable table in database.AvailableTables)
 				{
 					variables = new Hashtable();
-					variables.Add(StringLookup.Get("", 921451077), project.Setting);
+					variables.Add(StringLookup.Get("", 921451077), setting);
 					variables.Add(StringLookup.Get("", 1100086740), table);
 					output = this.RenderTemplate(ref engine, workingTemplate, variables);
 					if (csharp)
@@ -452,7 +451,7 @@ namespace SolnoVo
 				foreach (DbView view in database.AvailableViews)
 				{
 					variables = new Hashtable();
-					variables.Add(StringLookup.Get("", 1284551473), project.Setting);
+					variables.Add(StringLookup.Get("", 1284551473), setting);
 					variables.Add(StringLookup.Get("", 1251289347), view);
 					output = this.RenderTemplate(ref engine, workingTemplate, variables);
 					if (csharp)

@@ -124,7 +124,7 @@ namespace SolnoVo {
         }
         
         public XmlDocument CreateProjectDocument(Project project) {
-            if ((project == null)) {
+            if (project == null) {
                 throw new NullReferenceException();
             }
             ProjectSetting setting = project.Setting;
@@ -140,11 +140,11 @@ namespace SolnoVo {
             guidAttribute.Value = setting?.Guid;
             root.Attributes.Append(guidAttribute);
             document.AppendChild(root);
-            if ((setting != null)) {
+            if (setting != null) {
                 this.WriteSettings(setting, document, root);
                 System.Windows.Forms.Application.DoEvents();
             }
-            if ((database != null)) {
+            if (database != null) {
                 this.WriteDatabase(database, document, root);
                 System.Windows.Forms.Application.DoEvents();
             }
@@ -206,11 +206,11 @@ namespace SolnoVo {
             attribute = document.CreateAttribute(StringTable.Get("", 1423816933));
             attribute.Value = database.CodeName;
             element.Attributes.Append(attribute);
-            if ((database.Tables != null)) {
+            if (database.Tables != null) {
                 this.WriteTables(database.Tables, document, element);
                 System.Windows.Forms.Application.DoEvents();
             }
-            if ((database.Views != null)) {
+            if (database.Views != null) {
                 this.WriteViews(database.Views, document, element);
                 System.Windows.Forms.Application.DoEvents();
             }
@@ -238,8 +238,7 @@ namespace SolnoVo {
         
         private void WriteViews(DbViews views, XmlDocument document, XmlElement parent) {
             XmlElement viewsElement = document.CreateElement(StringTable.Get("", 1059867990));
-            foreach (object item in views) {
-                DbView view = ((DbView)(item));
+            foreach (DbView view in views) {
                 XmlElement element = document.CreateElement(StringTable.Get("", 1750729230));
                 this.AddAttribute(document, element, StringTable.Get("", 1312823849), view.Name);
                 this.AddAttribute(document, element, StringTable.Get("", 1041927180), view.Owner);
@@ -317,8 +316,7 @@ namespace SolnoVo {
         
         private void ReadDatabase(XmlElement root, Project project) {
             XmlNode node = root.SelectSingleNode(StringTable.Get("", 1379046096));
-            XmlAttributeCollection attributes = node.Attributes;
-            Database database = new Database(attributes[StringTable.Get("", 808495521)].Value, node.Attributes[StringTable.Get("", 1792525604)].Value);
+            Database database = new Database(node.Attributes[StringTable.Get("", 808495521)].Value, node.Attributes[StringTable.Get("", 1792525604)].Value);
             database.CodeName = node.Attributes[StringTable.Get("", 1482469873)].Value;
             project.Database = database;
             this.ReadTables(root, database);

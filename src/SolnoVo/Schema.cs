@@ -60,9 +60,9 @@ namespace SolnoVo {
 		setting.Nodes.Add(treeNode);
 
 		// add the folders for tables and views
-		Item tablesItem = new Item(string.Intern(StringTable.Get("", 1499180940)), 2, 2, SchemaType.Tables, db.Tables);
+		Item tablesItem = new Item(StringTable.Get("", 1499180940), 2, 2, SchemaType.Tables, db.Tables);
 		treeNode.Nodes.Add(tablesItem);
-		Item viewsItem = new Item(string.Intern(StringTable.Get("", 1432214357)), 3, 3, SchemaType.Views, db.Views);
+		Item viewsItem = new Item(StringTable.Get("", 1432214357), 3, 3, SchemaType.Views, db.Views);
 		treeNode.Nodes.Add(viewsItem);
 
 		// walk the tables of the database, then walk the columns
@@ -119,26 +119,26 @@ namespace SolnoVo {
 			// see if it corresponds to a database object or associated value
 			switch (project.Type) {
 				case SchemaType.Table:
-					((PropertyGrid)this.grid).SelectedObject = (DbTable)project.Value;
+					this.grid.SelectedObject = project.Value;
 					return;
 				case SchemaType.Column:
-					((PropertyGrid)this.grid).SelectedObject = (DbTableColumn)project.Value;
+					this.grid.SelectedObject = project.Value;
 					return;
 				case SchemaType.View:
-					((PropertyGrid)this.grid).SelectedObject = (DbView)project.Value;
+					this.grid.SelectedObject = project.Value;
 					return;
 				case SchemaType.ViewColumn:
-					((PropertyGrid)this.grid).SelectedObject = (DbViewColumn)project.Value;
+					this.grid.SelectedObject = project.Value;
 					return;
 				case SchemaType.Setting:
-					((PropertyGrid)this.grid).SelectedObject = (ProjectSetting)project.Value;
+					this.grid.SelectedObject = project.Value;
 					return;
 				case SchemaType.Database:
-					((PropertyGrid)this.grid).SelectedObject = (Database)project.Value;
+					this.grid.SelectedObject = project.Value;
 					return;
 				case SchemaType.Tables:
 				case SchemaType.Views:
-					((PropertyGrid)this.grid).SelectedObject = null;
+					this.grid.SelectedObject = null;
 					return;
 				default:
 					return;
@@ -151,10 +151,9 @@ namespace SolnoVo {
 		/// </summary>
 		void InitializeComponent() {
 			components = new System.ComponentModel.Container();
- 			Type type = typeof(Schema);
 			schemaIcons = new ImageList(components);
 			schemaIcons.ImageSize = new System.Drawing.Size(16, 16);
-			schemaIcons.ImageStream = (System.Windows.Forms.ImageListStreamer)(new System.Resources.ResourceManager(type).GetObject(string.Intern(StringTable.Get("", 1411402049))));
+			schemaIcons.ImageStream = (System.Windows.Forms.ImageListStreamer)(new System.Resources.ResourceManager(typeof(Schema)).GetObject(StringTable.Get("", 1411402049)));
 			schemaIcons.TransparentColor = System.Drawing.Color.Transparent;
 			this.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.ImageIndex = 0;

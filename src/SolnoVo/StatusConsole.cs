@@ -49,7 +49,7 @@ namespace SolnoVo {
 		/// Automatically scrolls to the caret to show new text.
 		/// </summary>
 		public void WriteLine(string newText) {
-			this.Text = this.Text + newText + string.Intern(StringTable.Get("", 217683633));
+			this.Text = this.Text + newText + StringTable.Get("", 217683633);
 			SelectionStart = base.Text.Length;
 			SelectionLength = 0;
 			ScrollToCaret();

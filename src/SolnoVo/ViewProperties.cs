@@ -32,13 +32,13 @@ namespace SolnoVo {
 			// add the reset menu option
 			this.menuReset = new MenuItem();
 			this.menuReset.Index = 0;
-			this.menuReset.Text = string.Intern(StringTable.Get("", 281144282));
+			this.menuReset.Text = StringTable.Get("", 281144282);
 			this.menuReset.Click += new System.EventHandler(this.menuReset_Click);
             
 			// add help menu option
 			this.menuHelp = new MenuItem();
 			this.menuHelp.Index = 1;
-			this.menuHelp.Text = string.Intern(StringTable.Get("", 559023260));
+			this.menuHelp.Text = StringTable.Get("", 559023260);
 			this.menuHelp.Click += new System.EventHandler(this.menuHelp_Click);
             
 			// connect menu to grid
