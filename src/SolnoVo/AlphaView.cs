@@ -12,8 +12,8 @@ namespace SolnoVo
 
 		string[] nameItems;
 		string[] textItems;
-		int[] margins;
-        int[] xMargins;
+		int[] nameHeights;
+        int[] textHeights;
 
 		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.Button button1;
@@ -35,12 +35,12 @@ namespace SolnoVo
 			InitializeComponent();
 			this.textItems = textItems;
 			this.nameItems = nameItems;
-			margins = new int[items.Length];
-			xMargins = new int[items.Length];
+			nameHeights = new int[items.Length];
+			textHeights = new int[items.Length];
 			for (int i = 0; i < items.Length; i++)
 			{
-				xMargins[i] = new Font(Font, FontStyle.Bold).Height + 2;
-				margins[i] = Font.Height + 4;
+				textHeights[i] = new Font(Font, FontStyle.Bold).Height + 2;
+				nameHeights[i] = Font.Height + 4;
 			}
 			listBox.Items.AddRange(items);
 			for (int i = 0; i < items.Length; i++)
@@ -141,15 +141,15 @@ namespace SolnoVo
 					Font, 
 					Brushes.Black, 
 					new RectangleF(new Point(e.Bounds.Location.X, 
-                        e.Bounds.Location.Y + xMargins[e.Index]), 
-					new Size(e.Bounds.Width, margins[e.Index])));
+                        e.Bounds.Location.Y + textHeights[e.Index]), 
+					new Size(e.Bounds.Width, nameHeights[e.Index])));
 
 				using (Font boldFont = new Font(Font, FontStyle.Bold))
 					e.Graphics.DrawString(textItems[e.Index], 
 						boldFont, 
 						Brushes.Black, 
 						new RectangleF(e.Bounds.Location, 
-						new Size(e.Bounds.Width, xMargins[e.Index])));
+						new Size(e.Bounds.Width, textHeights[e.Index])));
 				
 				e.DrawFocusRectangle();
 			}
@@ -157,7 +157,7 @@ namespace SolnoVo
 
 		private void listBox_MeasureItem(object sender, MeasureItemEventArgs e)
 		{
-			e.ItemHeight = margins[e.Index] + xMargins[e.Index];
+			e.ItemHeight = nameHeights[e.Index] + textHeights[e.Index];
 		}
         #endregion
     }

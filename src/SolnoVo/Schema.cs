@@ -49,63 +49,63 @@ namespace SolnoVo {
 		BeginUpdate();
 		Nodes.Clear();
 		Database db = project.Database;
-		ProjectSetting localSetting = project.Setting;
+		ProjectSetting setting = project.Setting;
 
 		// add top most node, this is our project & its settings
-		Item setting = new Item(localSetting.Name, 0, 0, SchemaType.Setting, localSetting);
-		Nodes.Add(setting);
+		Item settingItem = new Item(setting.Name, 0, 0, SchemaType.Setting, setting);
+		Nodes.Add(settingItem);
 
 		// add the database below the project setting
-		Item treeNode = new Item(db.Name, 1, 1, SchemaType.Database, db);
-		setting.Nodes.Add(treeNode);
+		Item databaseItem = new Item(db.Name, 1, 1, SchemaType.Database, db);
+		settingItem.Nodes.Add(databaseItem);
 
 		// add the folders for tables and views
 		Item tablesItem = new Item(StringTable.Get("", 1499180940), 2, 2, SchemaType.Tables, db.Tables);
-		treeNode.Nodes.Add(tablesItem);
+		databaseItem.Nodes.Add(tablesItem);
 		Item viewsItem = new Item(StringTable.Get("", 1432214357), 3, 3, SchemaType.Views, db.Views);
-		treeNode.Nodes.Add(viewsItem);
+		databaseItem.Nodes.Add(viewsItem);
 
 		// walk the tables of the database, then walk the columns
 		// in each table, creating leaves for each column.
-		foreach(DbTable localTable in db.Tables)    {
+		foreach(DbTable table in db.Tables)    {
 			// add this table
-			Item localitem1 = new Item(localTable.Name, 4, 4, SchemaType.Table, localTable);
-			tablesItem.Nodes.Add(localitem1);
+			Item tableItem = new Item(table.Name, 4, 4, SchemaType.Table, table);
+			tablesItem.Nodes.Add(tableItem);
 
 			// add the columns of this table, primary keys get their own icon
-			foreach(DbTableColumn keyColumn in localTable.Columns)   {
-				if (keyColumn.IsPrimaryKey) {
-					Item localitem2 = new Item(keyColumn.Name, 7, 7, SchemaType.Column, keyColumn);
-					localitem1.Nodes.Add(localitem2);
+			foreach(DbTableColumn column in table.Columns)   {
+				if (column.IsPrimaryKey) {
+					Item columnItem = new Item(column.Name, 7, 7, SchemaType.Column, column);
+					tableItem.Nodes.Add(columnItem);
 				} else {
-					Item localitem2 = new Item(keyColumn.Name, 6, 6, SchemaType.Column, keyColumn);
-					localitem1.Nodes.Add(localitem2);
+					Item columnItem = new Item(column.Name, 6, 6, SchemaType.Column, column);
+					tableItem.Nodes.Add(columnItem);
 				}	
 			}
 		}
 			
 		// do the same thing for any database views
-		foreach(DbView localView in db.Views) {
+		foreach(DbView view in db.Views) {
 			// add this view
-			Item localitem1 = new Item(localView.Name, 5, 5, SchemaType.View, localView);	
-			viewsItem.Nodes.Add(localitem1);
+			Item viewItem = new Item(view.Name, 5, 5, SchemaType.View, view);	
+			viewsItem.Nodes.Add(viewItem);
 
 			// walk the columns that comprise the view & add them in
-			foreach(DbViewColumn keyColumn in localView.Columns) {
-				Item localitem2 = new Item(keyColumn.Name, 6, 6, SchemaType.ViewColumn, keyColumn);
-				localitem1.Nodes.Add(localitem2);
+			foreach(DbViewColumn column in view.Columns) {
+				Item columnItem = new Item(column.Name, 6, 6, SchemaType.ViewColumn, column);
+				viewItem.Nodes.Add(columnItem);
 			}
 		}
 			
 		// all of the data has been added at this point, expand the collection to finish & select the setting
-		setting.Expand();
-		treeNode.Expand();
+		settingItem.Expand();
+		databaseItem.Expand();
 		// expand the table list
 		tablesItem.Expand();
 		// expand the view list
 		viewsItem.Expand();
 		// select our initial node, our project
-		SelectedNode = setting;
+		SelectedNode = settingItem;
 		EndUpdate();
 		} // end load
 		
@@ -115,26 +115,26 @@ namespace SolnoVo {
 		protected override void OnAfterSelect(TreeViewEventArgs e) {
 			base.OnAfterSelect(e);
 			// reference the displayed node
-			Item project = (Item)e.Node;
+			Item item = (Item)e.Node;
 			// see if it corresponds to a database object or associated value
-			switch (project.Type) {
+			switch (item.Type) {
 				case SchemaType.Table:
-					this.grid.SelectedObject = project.Value;
+					this.grid.SelectedObject = item.Value;
 					return;
 				case SchemaType.Column:
-					this.grid.SelectedObject = project.Value;
+					this.grid.SelectedObject = item.Value;
 					return;
 				case SchemaType.View:
-					this.grid.SelectedObject = project.Value;
+					this.grid.SelectedObject = item.Value;
 					return;
 				case SchemaType.ViewColumn:
-					this.grid.SelectedObject = project.Value;
+					this.grid.SelectedObject = item.Value;
 					return;
 				case SchemaType.Setting:
-					this.grid.SelectedObject = project.Value;
+					this.grid.SelectedObject = item.Value;
 					return;
 				case SchemaType.Database:
-					this.grid.SelectedObject = project.Value;
+					this.grid.SelectedObject = item.Value;
 					return;
 				case SchemaType.Tables:
 				case SchemaType.Views:

@@ -10,7 +10,7 @@ namespace SolnoVo
 {
 	public partial class SolnoVoWizard : System.Windows.Forms.Form
 	{
-        private SolnoVo.DbSchema.Project thisWizardProject;
+        private SolnoVo.DbSchema.Project wizardProject;
 
         private WizardControl.Wizard wizard;
         private WizardControl.WizardPage databasePage;
@@ -40,13 +40,13 @@ namespace SolnoVo
 
         public SolnoVo.DbSchema.Project WizardProject
         {
-          get { return thisWizardProject; }
+          get { return wizardProject; }
         }
 
         public SolnoVoWizard()
 		{
 			InitializeComponent();
-            thisWizardProject = new SolnoVo.DbSchema.Project();
+            wizardProject = new SolnoVo.DbSchema.Project();
         }
 
 		protected override void Dispose(bool disposing)
@@ -261,8 +261,8 @@ namespace SolnoVo
                     return;
                 }
 
-                thisWizardProject.Setting = projectSetting;
-				thisWizardProject.Database = 
+                wizardProject.Setting = projectSetting;
+				wizardProject.Database = 
 					new SolnoVo.DbSchema.Database(
 					databaseComboBox.Text, 
 					"SQLSERVER");
