@@ -17,9 +17,9 @@ namespace SolnoVo
 			}
 		}
 
-		internal static string GetNotSupportedMessage(string param1)
+		internal static string GetNotSupportedMessage(string methodName)
 		{
-			return ResourceLookup.GetString("ExceptionNotSupportMethod", new object[] { param1 });
+			return ResourceLookup.GetString("ExceptionNotSupportMethod", new object[] { methodName });
 		}
 	
 		internal class ResourceLookup
